@@ -1,0 +1,9 @@
+namespace coregame.renderer.maneuver.raw
+{
+    /// <summary>
+    /// Holds no members.
+    /// </summary>
+    public class AnimateAttributeManeuver
+    {
+    }
+}
