@@ -58,7 +58,7 @@ namespace ui.x
             if (_instance == null)
                 _instance = new UiRoot();
 
-            _instance.Add(child);
+            ((XObj) _instance).Add(child);
         }
 
         public static void ResetInstance()

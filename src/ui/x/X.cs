@@ -30,7 +30,7 @@ namespace ui.x
             return new XObj(show ?? true, width ?? U.Content, height ?? U.Content,
                 padL, padR, padT, padB,
                 Layout.Block, Anchor.Middle, 0, 0, 1, 1, 0, 1, z,
-                alignment, id ?? "[Div]");
+                alignment, id ?? "[Div]", false);
         }
         public static XObj DivFixed(U width = null, U height = null, Prop<bool> show = null,
            Anchor anchor = Anchor.Middle, double x = 0, double y = 0,
@@ -40,7 +40,7 @@ namespace ui.x
             return new XObj(show ?? true, width ?? U.Content, height ?? U.Content,
                 padL, padR, padT, padB,
                 Layout.Fixed, anchor, x, y, 1, 1, 0, opacity, z,
-                Anchor.Middle, id??"[FDiv]");
+                Anchor.Middle, id??"[FDiv]", false);
         }
         
         // HDIV

@@ -87,14 +87,14 @@ namespace ui.x.raw
             // are rebuilt.
             _assetChanged = true;
             _colorCache = new Color32(255, 255, 255, 255);
-            azq?.RemoveClippable(_image);
+            _mask?.RemoveClippable(_image);
         }
 
         protected override void MakeComponents(GameObject gameObject)
         {
             _image = gameObject.AddComponent<Image>();
             _image.type = ToImageType(_mode);
-            azq?.AddClippable(_image);
+            _mask?.AddClippable(_image);
             if (_mode == ImageMode.Filled)
             {
                 _image.fillMethod = Image.FillMethod.Horizontal;

@@ -134,11 +134,11 @@ namespace ui.x.raw
         _tmpro.overflowMode = TextOverflowModes.Ellipsis;
       }
 
-      // Registers the text with azq when it is set, so it takes part in that clipping; OnDestroy
+      // Registers the text with the mask when there is one, so it takes part in that clipping; OnDestroy
       // removes it again.
-      if (azq != null)
+      if (_mask != null)
       {
-        azq.AddClippable(_tmpro);
+        _mask.AddClippable(_tmpro);
       }
     }
 
@@ -149,9 +149,9 @@ namespace ui.x.raw
     {
       _opacityCache = 1;
 
-      if (azq != null)
+      if (_mask != null)
       {
-        azq.RemoveClippable(_tmpro);
+        _mask.RemoveClippable(_tmpro);
       }
     }
   }

@@ -61,7 +61,7 @@ namespace ui.x.raw
         else
         {
           heightChildrenN++;
-          childrenHeight += ProcessHeightFor(child);
+          childrenHeight += ProcessHeightFor(child, 0);
         }
       }
 

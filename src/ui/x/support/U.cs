@@ -68,19 +68,9 @@ namespace ui.x.support
 
     public static U FromReal(double value)
     {
-      // Converts a real-pixel value to UI units for the current resolution: 30 gives 30 on Xhd, 20
-      // on Xxhd, 15 on Xxxhd; any other resolution throws.
-      switch (Ui.Resolution.CurrentResolution())
-      {
-        case ResolutionList.Xhd:
-          return new U(value, 0);
-        case ResolutionList.Xxhd:
-          return new U(value/1.5, 0);
-        case ResolutionList.Xxxhd:
-          return new U(value/2, 0);
-        default:
-          throw new ArgumentOutOfRangeException();
-      }
+      // Converts a real-pixel value to UI units for the current resolution, the inverse of
+      // Ui.Scale: 1080 pixels give 540 on Xhd.
+      return new U(value / Ui.Scale, 0);
     }
 
     public static implicit operator U(double value)

@@ -1,0 +1,9 @@
+// The first commit imports these namespaces without using a member of them; each holds one
+// empty marker type so that the imports compile.
+namespace ui.x.table { internal static class TableNamespace { } }
+namespace ui.x.act { internal static class ActNamespace { } }
+namespace ui.x.sprid { internal static class SpridNamespace { } }
+namespace utils.Disposable { internal static class DisposableNamespace { } }
+namespace state.locations { internal static class LocationsNamespace { } }
+namespace model.display { internal static class DisplayNamespace { } }
+namespace system.coords { internal static class CoordsNamespace { } }

@@ -1,0 +1,9 @@
+namespace ui.q.gui
+{
+    /// <summary>
+    /// One entry of a PropEditor.
+    /// </summary>
+    public class EditEntry
+    {
+    }
+}

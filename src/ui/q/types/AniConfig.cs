@@ -1,0 +1,12 @@
+namespace ui.q.types
+{
+    /// <summary>
+    /// How an animation plays its frames: Infinite loops without a break, LoopAndWait plays the
+    /// frames once, pauses, then plays them again.
+    /// </summary>
+    public enum AniConfig
+    {
+        Infinite,
+        LoopAndWait
+    }
+}

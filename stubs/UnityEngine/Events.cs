@@ -1,0 +1,5 @@
+// Stand-in for Unity's UnityEngine.Events: only the UnityAction delegate.
+namespace UnityEngine.Events
+{
+    public delegate void UnityAction();
+}

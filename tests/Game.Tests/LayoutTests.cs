@@ -1,0 +1,179 @@
+using System;
+using Stubs;
+using ui.q.types;
+using ui.x;
+using ui.x.prop;
+using ui.x.raw;
+using ui.x.support;
+using Xunit;
+using static Game.Tests.Scene;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The layout rules, read off the renderer stand-in. A 1080 pixel wide screen is 540 layout
+    /// units wide, so every unit is two pixels and the root's centre is at 540, 960.
+    /// </summary>
+    [Collection("Game")]
+    public class LayoutTests
+    {
+        public LayoutTests()
+        {
+            New();
+        }
+
+        [Fact]
+        public void ContentParentAndNumericSizesWithPadding()
+        {
+            UiRoot.Add(new Box("content", U.Content, U.Content, pad: 5)
+            [
+                new Box("a", 40, 10),
+                new Box("b", 60, 10),
+                new Box("fill", U.Parent, U.Parent)
+            ]);
+            UiRoot.Add(new Box("numeric", 100, 50, pad: 5)[new Box("inner", U.Parent, U.Parent)]);
+            UiRoot.Update();
+
+            Assert.Equal(140, RectOf("content").width);
+            Assert.Equal(40, RectOf("content").height);
+            Assert.Equal(120, RectOf("fill").width);
+            Assert.Equal(20, RectOf("fill").height);
+            Assert.Equal(200, RectOf("numeric").width);
+            Assert.Equal(180, RectOf("inner").width);
+            Assert.Equal(80, RectOf("inner").height);
+        }
+
+        [Fact]
+        public void RowsAndColumnsShareOutLeftoverSpace()
+        {
+            // 300 wide, 100 taken and two gaps of 10: each filler gets 90.
+            UiRoot.Add(new XHDiv(true, 300, 20, 0, 0, 0, 0, Layout.Block, Anchor.Middle, 0, 0, 1, 1, 0, 1, 1,
+                Anchor.Middle, 10, "[HDiv]")
+            [
+                new Box("h1", 100, 20),
+                new Box("h2", U.Parent, 20),
+                new Box("h3", U.Parent, 20)
+            ]);
+            UiRoot.Update();
+
+            Assert.Equal(new[] {240f, 200f}, new[] {RectOf("h1").x, RectOf("h1").width});
+            Assert.Equal(new[] {460f, 180f}, new[] {RectOf("h2").x, RectOf("h2").width});
+            Assert.Equal(new[] {660f, 180f}, new[] {RectOf("h3").x, RectOf("h3").width});
+
+            New();
+            // 300 high with padding 10 and 10, gaps of 5, 200 measured: each filler gets 35.
+            UiRoot.Add(new XVDiv(true, 20, 300, 0, 0, 10, 10, Layout.Block, Anchor.Middle, 0, 0, 1, 1, 0, 1, 1,
+                Anchor.Middle, 5, "[VDiv]")
+            [
+                new Box("v1", 20, 200),
+                new Box("v2", 20, U.Parent),
+                new Box("v3", 20, U.Parent)
+            ]);
+            UiRoot.Update();
+
+            Assert.Equal(new[] {680f, 400f}, new[] {RectOf("v1").y, RectOf("v1").height});
+            Assert.Equal(new[] {1090f, 70f}, new[] {RectOf("v2").y, RectOf("v2").height});
+            Assert.Equal(new[] {1170f, 70f}, new[] {RectOf("v3").y, RectOf("v3").height});
+        }
+
+        [Theory]
+        [InlineData(Anchor.Middle, 430f)]
+        [InlineData(Anchor.LeftMiddle, 370f)]
+        public void GridFillsRowsAndAlignsTheShortLastRow(Anchor alignment, float lastRowLeft)
+        {
+            // Five cells of 50 x 40 in three columns with gaps 10 and 5: two rows, 170 x 85.
+            var grid = new XGrid(true, U.Content, U.Content, 0, 0, 0, 0, Layout.Block, Anchor.Middle, 0, 0, 1, 1, 0, 1, 1,
+                alignment, 3, 10, 5, 50, 40, "[Grid]");
+            for (var i = 0; i < 5; i++)
+                grid.Add(new Box("cell" + i, U.Parent, U.Parent));
+            UiRoot.Add(grid);
+            UiRoot.Update();
+
+            Assert.Equal(370, RectOf("cell0").x);
+            Assert.Equal(490, RectOf("cell1").x);
+            Assert.Equal(875, RectOf("cell0").y);
+            Assert.Equal(100, RectOf("cell0").width);
+            Assert.Equal(lastRowLeft, RectOf("cell3").x);
+            Assert.Equal(965, RectOf("cell3").y);
+        }
+
+        [Fact]
+        public void FixedChildrenArePlacedByTheirAnchor()
+        {
+            UiRoot.Add(new Box("rightTop", 50, 30, Layout.Fixed, Anchor.RightTop, x: 10, y: 20));
+            UiRoot.Add(new Box("leftBottom", 50, 30, Layout.Fixed, Anchor.LeftBottom, x: 10, y: 20));
+            UiRoot.Add(new Box("middle", 50, 30, Layout.Fixed, Anchor.Middle, x: 10, y: 20));
+            UiRoot.Update();
+
+            Assert.Equal(new[] {960f, 40f, 100f, 60f}, Edges(RectOf("rightTop")));
+            Assert.Equal(new[] {20f, 1820f, 100f, 60f}, Edges(RectOf("leftBottom")));
+            Assert.Equal(new[] {510f, 970f, 100f, 60f}, Edges(RectOf("middle")));
+        }
+
+        [Fact]
+        public void ScrollStopsAtTheEdgeOfItsContent()
+        {
+            // A 200 x 100 pane over content 300 high, aligned to the top.
+            UiRoot.Add(new XScroll(true, 200, 100, 0, 0, 0, 0, Layout.Block, Anchor.Middle, 0, 0, 1, 1, 0, 1, 1,
+                Anchor.MiddleTop, "[Sb]")[new Box("content", 200, 300)]);
+            UiRoot.Update();
+            var pane = RectOf("[Sb]");
+            Assert.Equal(pane.y, RectOf("content").y);
+
+            Host.Drag(540, 1000, 540, 200);
+            UiRoot.Update();
+            var content = RectOf("content");
+            Assert.Equal(pane.y + pane.height, content.y + content.height);
+
+            Host.Drag(540, 900, 540, 1500);
+            UiRoot.Update();
+            Assert.Equal(pane.y, RectOf("content").y);
+        }
+
+        [Fact]
+        public void RootKeepsDepthOrderAsDepthsChange()
+        {
+            var a = new Box("a", 10, 10, Layout.Fixed, z: 5);
+            UiRoot.Add(a);
+            UiRoot.Add(new Box("b", 10, 10, Layout.Fixed, z: 3));
+            UiRoot.Add(new Box("c", 10, 10, Layout.Fixed, z: 5));
+            UiRoot.Update();
+            Assert.Equal(new[] {"b", "a", "c"}, DrawOrder());
+
+            a.Z = 1;
+            UiRoot.Update();
+            Assert.Equal(new[] {"a", "b", "c"}, DrawOrder());
+
+            a.Z = 9;
+            UiRoot.Update();
+            Assert.Equal(new[] {"b", "c", "a"}, DrawOrder());
+        }
+
+        [Fact]
+        public void VisibilityFollowsItsProp()
+        {
+            var show = new AVar<bool>(true);
+            var box = new Box("outer", 10, 10, show: show)[new Box("inner", 5, 5)];
+            UiRoot.Add(box);
+            UiRoot.Update();
+            Assert.Equal(new[] {"outer", "inner"}, DrawOrder());
+
+            show.Set(false);
+            UiRoot.Update();
+            Assert.Empty(DrawOrder());
+
+            show.Set(true);
+            UiRoot.Update();
+            Assert.Equal(new[] {"outer", "inner"}, DrawOrder());
+
+            box.Destroy();
+            UiRoot.Update();
+            Assert.Empty(DrawOrder());
+        }
+
+        private static float[] Edges(UnityEngine.Rect rect)
+        {
+            return new[] {rect.x, rect.y, rect.width, rect.height};
+        }
+    }
+}
