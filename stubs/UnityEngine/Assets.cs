@@ -1,6 +1,7 @@
 // Stand-in for Unity's UnityEngine.Sprite, Material and Resources: a sprite has a name and a size
 // but no pixels; a material records what is set on it; Resources.Load finds a file under the
-// program's Resources folder and answers a new, empty object named by the path.
+// program's Resources folder and answers a new, empty object named by the path (a TextAsset
+// holds the file's content).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -55,6 +56,18 @@ namespace UnityEngine
         }
     }
 
+    public class TextAsset : Object
+    {
+        public byte[] bytes { get; private set; }
+
+        public string text => System.Text.Encoding.UTF8.GetString(bytes);
+
+        internal void Read(string file)
+        {
+            bytes = File.ReadAllBytes(file);
+        }
+    }
+
     public static class Resources
     {
         /// <summary>
@@ -76,6 +89,7 @@ namespace UnityEngine
                 {
                     var asset = (T) Activator.CreateInstance(typeof(T), true);
                     asset.name = path;
+                    (asset as TextAsset)?.Read(candidate);
                     return asset;
                 }
             }

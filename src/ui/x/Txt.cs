@@ -225,12 +225,12 @@ namespace ui.x
       return new XTxt(text, U.Default, 28, TxtPreset.CoreDodge, TMPro.TextAlignmentOptions.Capline, Layout.Fixed, x, y, z);
     }
 
-    public static XTxt Preloader(Prop<system.localization.L> text, int z)
+    public static XTxt Preloader(Prop<system.localization.L> text, int z = 1)
     {
       return new XTxt(text, U.Default, 28, TxtPreset.Preloader, TMPro.TextAlignmentOptions.Capline, Layout.Block, 0, 0, z);
     }
 
-    public static XTxt PreloaderSmall(Prop<system.localization.L> text, int z)
+    public static XTxt PreloaderSmall(Prop<system.localization.L> text, int z = 1)
     {
       // Shares the Preloader style with a smaller height of 20.
       return new XTxt(text, U.Default, 20, TxtPreset.Preloader, TMPro.TextAlignmentOptions.Capline, Layout.Block, 0, 0, z);

@@ -11,12 +11,12 @@ namespace ui.layout.windows {
 
     public static XObj Pane(Prop<double> progress, Prop <L> message) {
       return X.ImgSlicedFixed("splash.screen")[
-        X.VDivFixed(width: 0, height: 0, padding: 20, x: 0, y: 120, vAnchor: Anchor.MiddleBottom)[
+        X.VDivFixed(padY: 20, x: 0, y: 120, anchor: Anchor.MiddleBottom)[
           X.MiniPreloaderBar(292, progress),
           Txt.Preloader(progress.Map(v => L.Fixed((int) Math.Round ( v *100.0, 4) + "%"))),
           Txt.PreloaderSmall(message.Map(v => v))
         ],
-        X.DivFixed(width: 0, height: 0, padding: 20, vAnchor: Anchor.MiddleBottom)[
+        X.DivFixed(padL: 20, padR: 20, padT: 20, padB: 20, anchor: Anchor.MiddleBottom)[
           Txt.Version(L.Fixed(Application.version))
         ]
       ];

@@ -13,6 +13,14 @@ namespace ui.x.prop
         }
 
         /// <summary>
+        /// The number as a fixed, untranslated text.
+        /// </summary>
+        public static Prop<system.localization.L> CastToT(this Prop<int> p)
+        {
+            return p.Map(v => (system.localization.L) v);
+        }
+
+        /// <summary>
         /// One child per entry of the list, rebuilt when the list changes; a null list has none.
         /// </summary>
         public static IDynamicNode Repeat<T>(this Prop<List<T>> list, Func<T, XObj> build)

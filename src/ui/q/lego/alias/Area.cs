@@ -13,7 +13,7 @@ namespace ui.q.lego.alias {
         public static XObj Dark(U height = null) {
             
             // Null height means the area sizes to its content.
-            return X.ImgSliced(path: "ui.area.dark", width: U.Parent, height: height ?? U.Content);
+            return X.ImgSliced(assetKey: "ui.area.dark", width: U.Parent, height: height ?? U.Content);
         }
         
         public static XObj Light(U width = null, U height = null, Prop<bool> show = null) {

@@ -1,3 +1,4 @@
+using ui.x;
 using ui.x.raw;
 using ui.q.types;
 using ui.x.support;
@@ -13,7 +14,7 @@ namespace ui.q.lego.windows {
   public static class WinBlock {
     public static XObj Horizontal(double padX = 0, Anchor alignment = Anchor.Middle) {
       return
-        X.HDiv(U.Parent, pad: padX, alignment: alignment);
+        X.HDiv(U.Parent, padX: padX, alignment: alignment);
     }
 
     /// <summary>
