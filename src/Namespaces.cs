@@ -7,3 +7,7 @@ namespace utils.Disposable { internal static class DisposableNamespace { } }
 namespace state.locations { internal static class LocationsNamespace { } }
 namespace model.display { internal static class DisplayNamespace { } }
 namespace system.coords { internal static class CoordsNamespace { } }
+namespace state.modifier { internal static class ModifierNamespace { } }
+namespace state.stage { internal static class StageNamespace { } }
+namespace library.root.type { internal static class TypeNamespace { } }
+namespace library.zoneObject { internal static class ZoneObjectNamespace { } }

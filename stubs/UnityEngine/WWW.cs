@@ -1,5 +1,5 @@
-// Stand-in for Unity's UnityEngine.WWW: a real HTTP GET run in the background through HttpClient,
-// with a 30 s timeout. A coroutine that yields it goes on once the response has arrived.
+// Stand-in for Unity's UnityEngine.WWW: a real HTTP GET, or POST when there is post data, run in the
+// background through HttpClient, with a 30 s timeout. A coroutine that yields it goes on once the response has arrived.
 using System;
 using System.Net.Http;
 using System.Threading;
@@ -17,10 +17,14 @@ namespace UnityEngine
         private string _error;
         private bool _timedOut;
 
-        public WWW(string url)
+        public WWW(string url) : this(url, null)
+        {
+        }
+
+        public WWW(string url, byte[] postData)
         {
             this.url = url;
-            _task = Task.Run(() => Fetch(url));
+            _task = Task.Run(() => Fetch(url, postData));
         }
 
         public string url { get; }
@@ -67,11 +71,13 @@ namespace UnityEngine
             return true;
         }
 
-        private async Task Fetch(string address)
+        private async Task Fetch(string address, byte[] postData)
         {
             try
             {
-                using (var response = await Client.GetAsync(address, _cancel.Token))
+                using (var response = postData == null
+                           ? await Client.GetAsync(address, _cancel.Token)
+                           : await Client.PostAsync(address, new ByteArrayContent(postData), _cancel.Token))
                 {
                     _bytes = await response.Content.ReadAsByteArrayAsync();
                     if (!response.IsSuccessStatusCode)

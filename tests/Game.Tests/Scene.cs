@@ -34,6 +34,21 @@ namespace Game.Tests
         }
 
         /// <summary>
+        /// The shipped library read into the game state, then the given userInfo applied.
+        /// </summary>
+        public static void Library(string userInfo = "{}")
+        {
+            var lib = System.IO.File.ReadAllText(System.IO.Path.Combine(System.AppContext.BaseDirectory, "assets/lib/lib.json"));
+            state.GameState.InitFromLib(new library.root.LibRoot(utils.SimpleJSON.JSON.Parse(lib)));
+            state.GameState.UpdateState(utils.SimpleJSON.JSON.Parse(userInfo));
+        }
+
+        public static void Update(string userInfo)
+        {
+            state.GameState.UpdateState(utils.SimpleJSON.JSON.Parse(userInfo));
+        }
+
+        /// <summary>
         /// The screen rectangle, in pixels from the top left, of the node with this id.
         /// </summary>
         public static Rect RectOf(string id)

@@ -22,7 +22,7 @@ namespace state.wheretoget {
 				.Where(m => m.Second > 0)
 				.OrderByDescending(e => e.Second)
 				.Take(count)
-				.Select(m => m.First)
+				.Select(m => (state.items.Item) m.First)
 				.ToList();
 		}
 

@@ -32,23 +32,21 @@ namespace ui.q.lego.alias {
       /// Has no enabled flag, so the green button always reacts to taps.
       /// </summary>
       public static XBtn AlwaysGreen (Prop<L> title, UnityAction handler, U width) {
-        return X.BtnSliced(
+        return (XBtn) X.BtnSliced(
           (Prop<string>)"splash.btn.green",
           handler,
           width: width,
-          xMarginRatio: 4,
-          anchor:
+          alignment:
             Anchor.Middle
         )[Txt.BtnGreen(title)];
       }
 
       public static XBtn AlwaysBlue (Prop<L> title, UnityAction handler, U width) {
-        return X.BtnSliced(
+        return (XBtn) X.BtnSliced(
           (Prop<string>)"ui.btn.blue",
           handler,
           width: width,
-          xMarginRatio: 4,
-          anchor:
+          alignment:
             Anchor.Middle
         )[Txt.BtnBlue(title)];
       }
@@ -68,8 +66,7 @@ namespace ui.q.lego.alias {
                 handler,
                 enabled,
                 width: width,
-                xMarginRatio: 4,
-                anchor:
+                alignment:
                   Anchor.Middle
               ),
               tag
@@ -80,8 +77,7 @@ namespace ui.q.lego.alias {
               enabled.Not(),
               width: width
               ,
-              xMarginRatio: 4,
-              anchor:
+              alignment:
                 Anchor.Middle
             )[Txt.BtnDisabled(title)]
 
@@ -100,8 +96,7 @@ namespace ui.q.lego.alias {
                 handler,
                 enabled,
                 width: width,
-                xMarginRatio: 4,
-                anchor:
+                alignment:
                   Anchor.Middle
               ),
               tag
@@ -113,8 +108,7 @@ namespace ui.q.lego.alias {
                 enabled.Not(),
                 width: width
                 ,
-                xMarginRatio: 4,
-                anchor:
+                alignment:
                   Anchor.Middle
               ),
               L.Wnd.Howtoget.Mission.Locked,
@@ -137,15 +131,14 @@ namespace ui.q.lego.alias {
               X.BtnSliced(
                 "splash.btn.green",
                 handler,
-                enabled: enabled,
+                show: enabled,
                 width: width,
-                xMarginRatio: 4,
-                anchor:
+                alignment:
                   Anchor.Middle
               ),
               tag
             )[
-              X.HDiv(U.Parent, pad: 8)[
+              X.HDiv(U.Parent, padX: 8)[
                 Txt.BtnGreen(title), X.Img((Prop<string>)cost.AssetKey(AssetSize.Tiny)), Txt.BtnGreen(required.CastToT())
               ]
             ],
@@ -153,13 +146,12 @@ namespace ui.q.lego.alias {
             X.BtnSliced(
               "ui.btn.dark",
               disabledHandler,
-              enabled: enabled.Not(),
+              show: enabled.Not(),
               width: width,
-              xMarginRatio: 4,
-              anchor:
+              alignment:
                 Anchor.Middle
             )[
-              X.HDiv(U.Parent, pad: 8)[
+              X.HDiv(U.Parent, padX: 8)[
                 Txt.BtnDisabled(title), X.Img((Prop<string>)cost.AssetKey(AssetSize.Tiny)), Txt.BtnDisabled(required.CastToT())
               ]
             ]
@@ -205,13 +197,12 @@ namespace ui.q.lego.alias {
             (Prop<string>)"splash.btn.green",
             handler,
             width: width,
-            xMarginRatio: 4,
-            anchor:
+            alignment:
               Anchor.Middle
           )[
             X.HDiv(
               U.Parent,
-              pad: 4
+              padX: 4
             )[
               Txt.BtnGreen(L.Btn.Free),
               X.Img((Prop<string>)"ui.video")
@@ -228,13 +219,12 @@ namespace ui.q.lego.alias {
             (Prop<string>)"splash.btn.green",
             handler,
             width: width,
-            xMarginRatio: 4,
-            anchor:
+            alignment:
               Anchor.Middle
           )[
             X.HDiv(
               U.Parent,
-              pad: 4
+              padX: 4
             )[
               Txt.BtnGreen(L.Btn.Getrubies),
               X.Img((Prop<string>)GameState.OfTypeId(2).AssetKey(AssetSize.Tiny))
@@ -252,13 +242,12 @@ namespace ui.q.lego.alias {
             "splash.btn.green",
             handler,
             width: width,
-            xMarginRatio: 4,
-            anchor:
+            alignment:
               Anchor.Middle
           )[
             X.HDiv(
               U.Parent,
-              pad: 4
+              padX: 4
             )[
               X.Img((Prop<string>)assetKey),
               Txt.BtnGreen((L)cost)
@@ -275,13 +264,12 @@ namespace ui.q.lego.alias {
             "splash.btn.green",
             handler,
             width: width,
-            xMarginRatio: 4,
-            anchor:
+            alignment:
               Anchor.Middle
           )[
             X.HDiv(
               U.Parent,
-              pad: 4
+              padX: 4
             )[
               Txt.BtnGreen(L.Fixed(text))
             ]
@@ -297,8 +285,7 @@ namespace ui.q.lego.alias {
             (Prop<string>)"ui.btn.dark",
             width: width
             ,
-            xMarginRatio: 4,
-            anchor:
+            alignment:
               Anchor.Middle
           )[Txt.BtnDisabled(title)];
       }
@@ -335,8 +322,7 @@ namespace ui.q.lego.alias {
                 handler,
                 (Prop<bool>)state.Map(v => v == ButtonState.Active),
                 width: width,
-                xMarginRatio: 4,
-                anchor:
+                alignment:
                   Anchor.Middle
               ),
               tag
@@ -348,11 +334,10 @@ namespace ui.q.lego.alias {
               (Prop<bool>)state.Map(v => v == ButtonState.Info),
               width: width
               ,
-              xMarginRatio: 4,
-              anchor:
+              alignment:
                 Anchor.Middle
             )[
-              X.ImgFixed((Prop<string>)"ui.marker.info", shiftX: -10, shiftY: -10, alignmentRoot: Anchor.RightTop, alignment: Anchor.Middle, scaleRatio: 1),
+              X.ImgFixed((Prop<string>)"ui.marker.info", x: -10, y: -10, anchor: Anchor.RightTop, alignment: Anchor.Middle, scaleX: 1, scaleY: 1),
               Txt.BtnDisabled(title)
             ],
 
@@ -361,11 +346,10 @@ namespace ui.q.lego.alias {
               ((Prop<bool>)state.Map(v => v == ButtonState.Disabled || v == ButtonState.Max)),
               width: width
               ,
-              xMarginRatio: 4,
-              anchor:
+              alignment:
                 Anchor.Middle
             )[
-              X.ImgFixed((Prop<string>)"ui.marker.max", state.Map(s => s == ButtonState.Max), shiftX: 20, alignmentRoot: Anchor.RightTop, alignment: Anchor.Middle, scaleRatio: 2),
+              X.ImgFixed((Prop<string>)"ui.marker.max", state.Map(s => s == ButtonState.Max), x: 20, anchor: Anchor.RightTop, alignment: Anchor.Middle, scaleX: 2, scaleY: 2),
               Txt.BtnDisabled(title)
             ]
 

@@ -41,7 +41,7 @@ namespace ui.q.lego.windows.brick {
 
     public static XObj Of(Prop<string> assetKey, Prop<L> amount) {
 			return
-				X.HDiv(pad: 4, alignment: Anchor.Middle)[
+				X.HDiv(padX: 4, alignment: Anchor.Middle)[
 					X.Img(assetKey),
 					Txt.Accent(amount)
 				];

@@ -1,0 +1,12 @@
+namespace library.eventCondition.eventCondition.complete
+{
+    public enum CompleteType
+    {
+        Mission,
+        CollectionLevel,
+        SkillUpgrade,
+        HeroTierUpgrade,
+        HeroLevel,
+        Level
+    }
+}

@@ -1,0 +1,8 @@
+namespace library.eventCondition.eventCondition.earn
+{
+    public enum EarnType
+    {
+        Resource,
+        Refillable
+    }
+}
