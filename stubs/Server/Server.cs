@@ -23,7 +23,7 @@ namespace GameServer
             _assets = Path.GetFullPath(assets);
             BaseUrl = "http://127.0.0.1:" + port;
             _listener.Prefixes.Add(BaseUrl + "/");
-            _rpc = new Rpc(this, Path.Combine(_assets, "lib", "lib.json"), minVersion);
+            _rpc = new Rpc(Path.Combine(_assets, "lib", "lib.json"), minVersion);
         }
 
         public string BaseUrl { get; }
