@@ -161,6 +161,17 @@ namespace system.localization
             public static L Lawka => K("btn.lawka");
             public static L Map => K("btn.map");
             public static L Team => K("btn.team");
+            public static L Ok => K("btn.ok");
+            public static L Continue => K("btn.continue");
+            public static L Share => K("btn.share");
+            public static L Buy => K("btn.buy");
+            public static L Upgrade => K("btn.upgrade");
+            public static L Hire => K("btn.hire");
+            public static L Start => K("btn.start");
+            public static L Accelerate => K("btn.accelerate");
+            public static L Save => K("btn.save");
+            public static L Language => K("btn.language");
+            public static L Facebook => K("btn.facebook");
 
             public static class Clan
             {
@@ -307,6 +318,14 @@ namespace system.localization
                 public static L Clan0 => K("tab.clan.clan");
                 public static L Enter => K("tab.clan.enter");
             }
+
+            public static class Team
+            {
+                public static L Player => K("tab.team.player");
+                public static L Team0 => K("tab.team.team");
+                public static L Soon => K("tab.team.soon");
+                public static L Lawka => K("tab.team.lawka");
+            }
         }
 
         public static class Wnd
@@ -315,6 +334,31 @@ namespace system.localization
             public static L Max => K("wnd.max");
             public static L Required => K("wnd.required");
             public static L Soon0 => K("wnd.soon");
+            public static L Purchased => K("wnd.purchased");
+
+            public static class Change
+            {
+                public static class Name
+                {
+                    public static L Pick => K("wnd.change.name.pick");
+                    public static L Wrong => K("wnd.change.name.wrong");
+                }
+            }
+
+            public static class Food
+            {
+                public static L Amount => K("wnd.food.amount");
+            }
+
+            public static class No
+            {
+                public static L Rubies => K("wnd.no.rubies");
+            }
+
+            public static class Slot
+            {
+                public static L Refill => K("wnd.slot.refill");
+            }
 
             public static class Ahoy
             {
@@ -322,6 +366,11 @@ namespace system.localization
                 {
                     public static L Buy => K("wnd.ahoy.do.buy");
                     public static L Upgrade => K("wnd.ahoy.do.upgrade");
+                }
+
+                public static class Now
+                {
+                    public static L Available => K("wnd.ahoy.now.available");
                 }
             }
 
@@ -408,11 +457,37 @@ namespace system.localization
                 public static L Clan0 => K("wnd.title.clan");
                 public static L Error => K("wnd.title.error");
                 public static L Quests => K("wnd.title.quests");
+                public static L Team => K("wnd.title.team");
+                public static L Collection => K("wnd.title.collection");
+                public static L Mission => K("wnd.title.mission");
+                public static L Config => K("wnd.title.config");
+                public static L Language => K("wnd.title.language");
+                public static L Purchased => K("wnd.title.purchased");
+                public static L Rubies => K("wnd.title.rubies");
+                public static L Journal => K("wnd.title.journal");
+
+                public static class Buy
+                {
+                    public static L Food => K("wnd.title.buy.food");
+                    public static L Skill => K("wnd.title.buy.skill");
+                }
+
+                public static class Change
+                {
+                    public static L Name => K("wnd.title.change.name");
+                }
+
+                public static class No
+                {
+                    public static L Rubies => K("wnd.title.no.rubies");
+                }
 
                 public static class Ahoy
                 {
                     public static L Defeat => K("wnd.title.ahoy.defeat");
                     public static L Masteryup => K("wnd.title.ahoy.masteryup");
+                    public static L Victory => K("wnd.title.ahoy.victory");
+                    public static L Skillup => K("wnd.title.ahoy.skillup");
 
                     public static L Levelup(int collectionTypeId)
                     {
@@ -422,6 +497,21 @@ namespace system.localization
                     public static class Hero
                     {
                         public static L Levelup => K("wnd.title.ahoy.hero.levelup");
+                    }
+
+                    public static class Player
+                    {
+                        public static L Levelup => K("wnd.title.ahoy.player.levelup");
+                    }
+
+                    public static class Quest
+                    {
+                        public static L Completed => K("wnd.title.ahoy.quest.completed");
+                    }
+
+                    public static class New
+                    {
+                        public static L Pirate => K("wnd.title.ahoy.new.pirate");
                     }
                 }
 

@@ -1,0 +1,37 @@
+using system.localization;
+using ui.q.types;
+using ui.x;
+using ui.x.raw;
+using ui.x.support;
+
+namespace ui.layout.windows.basic {
+  /// <summary>
+  /// A framed notice: a title row over the content. It is drawn from the splash pack only, so the
+  /// start-up windows work before anything is downloaded. headerTmp shows the title row and
+  /// footerTmp leaves a wider band under the content. A tap on the shade does not close it: the
+  /// content's own button does.
+  /// </summary>
+  public abstract class SimplePopupBase : Popup {
+    private readonly bool _header;
+    private readonly bool _footer;
+
+    protected SimplePopupBase(bool headerTmp, bool footerTmp) : base(false) {
+      _header = headerTmp;
+      _footer = footerTmp;
+    }
+
+    protected abstract XObj ContentPane();
+    protected abstract L Title();
+    protected abstract U Width();
+    protected abstract U Height();
+
+    protected override XObj MakeContent() {
+      var body = X.VDiv(U.Parent, U.Content, null, 0, 0, 0, 0, 12, Anchor.MiddleTop);
+      if (_header) {
+        body.Add(Txt.WindowTitle(Title()));
+      }
+      body.Add(ContentPane());
+      return X.ImgSliced("splash.wnd.simple", null, Width(), Height(), 24, 24, 24, _footer ? 36 : 24)[body];
+    }
+  }
+}
