@@ -210,6 +210,11 @@ namespace Stubs
             {
                 if (component is Graphic graphic && !graphic.Destroyed && ScreenRect(node, screen, out var rect))
                 {
+                    // A text taller than its rectangle overflows it, as TextMesh Pro draws it.
+                    if (graphic is TMPro.TMP_Text text && rect.height < text.preferredHeight)
+                    {
+                        rect = new Rect(rect.x, rect.y + (rect.height - text.preferredHeight) / 2, rect.width, text.preferredHeight);
+                    }
                     var mask = graphic.ClipMask;
                     if (mask != null && !mask.Destroyed && !mask.gameObject.Destroyed && ScreenRect(mask.transform, screen, out var clip))
                     {

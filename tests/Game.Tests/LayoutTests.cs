@@ -11,8 +11,8 @@ using static Game.Tests.Scene;
 namespace Game.Tests
 {
     /// <summary>
-    /// The layout rules, read off the renderer stand-in. A 1080 pixel wide screen is 540 layout
-    /// units wide, so every unit is two pixels and the root's centre is at 540, 960.
+    /// The layout rules, read off the renderer stand-in. A 1080 pixel wide screen is 720 layout
+    /// units wide, so every unit is 1.5 pixels and the root's centre is at 540, 960.
     /// </summary>
     [Collection("Game")]
     public class LayoutTests
@@ -34,13 +34,13 @@ namespace Game.Tests
             UiRoot.Add(new Box("numeric", 100, 50, pad: 5)[new Box("inner", U.Parent, U.Parent)]);
             UiRoot.Update();
 
-            Assert.Equal(140, RectOf("content").width);
-            Assert.Equal(40, RectOf("content").height);
-            Assert.Equal(120, RectOf("fill").width);
-            Assert.Equal(20, RectOf("fill").height);
-            Assert.Equal(200, RectOf("numeric").width);
-            Assert.Equal(180, RectOf("inner").width);
-            Assert.Equal(80, RectOf("inner").height);
+            Assert.Equal(105, RectOf("content").width);
+            Assert.Equal(30, RectOf("content").height);
+            Assert.Equal(90, RectOf("fill").width);
+            Assert.Equal(15, RectOf("fill").height);
+            Assert.Equal(150, RectOf("numeric").width);
+            Assert.Equal(135, RectOf("inner").width);
+            Assert.Equal(60, RectOf("inner").height);
         }
 
         [Fact]
@@ -56,14 +56,14 @@ namespace Game.Tests
             ]);
             UiRoot.Update();
 
-            Assert.Equal(new[] {240f, 200f}, new[] {RectOf("h1").x, RectOf("h1").width});
-            Assert.Equal(new[] {460f, 180f}, new[] {RectOf("h2").x, RectOf("h2").width});
-            Assert.Equal(new[] {660f, 180f}, new[] {RectOf("h3").x, RectOf("h3").width});
+            Assert.Equal(new[] {315f, 150f}, new[] {RectOf("h1").x, RectOf("h1").width});
+            Assert.Equal(new[] {480f, 135f}, new[] {RectOf("h2").x, RectOf("h2").width});
+            Assert.Equal(new[] {630f, 135f}, new[] {RectOf("h3").x, RectOf("h3").width});
 
             New();
-            // 300 high with padding 10 and 10, gaps of 5, 200 measured: each filler gets 35.
+            // 300 high with padding 10 and 10, gaps of 4, 200 measured: each filler gets 36.
             UiRoot.Add(new XVDiv(true, 20, 300, 0, 0, 10, 10, Layout.Block, Anchor.Middle, 0, 0, 1, 1, 0, 1, 1,
-                Anchor.Middle, 5, "[VDiv]")
+                Anchor.Middle, 4, "[VDiv]")
             [
                 new Box("v1", 20, 200),
                 new Box("v2", 20, U.Parent),
@@ -71,43 +71,43 @@ namespace Game.Tests
             ]);
             UiRoot.Update();
 
-            Assert.Equal(new[] {680f, 400f}, new[] {RectOf("v1").y, RectOf("v1").height});
-            Assert.Equal(new[] {1090f, 70f}, new[] {RectOf("v2").y, RectOf("v2").height});
-            Assert.Equal(new[] {1170f, 70f}, new[] {RectOf("v3").y, RectOf("v3").height});
+            Assert.Equal(new[] {750f, 300f}, new[] {RectOf("v1").y, RectOf("v1").height});
+            Assert.Equal(new[] {1056f, 54f}, new[] {RectOf("v2").y, RectOf("v2").height});
+            Assert.Equal(new[] {1116f, 54f}, new[] {RectOf("v3").y, RectOf("v3").height});
         }
 
         [Theory]
-        [InlineData(Anchor.Middle, 430f)]
-        [InlineData(Anchor.LeftMiddle, 370f)]
+        [InlineData(Anchor.Middle, 435f)]
+        [InlineData(Anchor.LeftMiddle, 375f)]
         public void GridFillsRowsAndAlignsTheShortLastRow(Anchor alignment, float lastRowLeft)
         {
-            // Five cells of 50 x 40 in three columns with gaps 10 and 5: two rows, 170 x 85.
+            // Five cells of 60 x 40 in three columns with gaps 20 and 4: two rows, 220 x 84.
             var grid = new XGrid(true, U.Content, U.Content, 0, 0, 0, 0, Layout.Block, Anchor.Middle, 0, 0, 1, 1, 0, 1, 1,
-                alignment, 3, 10, 5, 50, 40, "[Grid]");
+                alignment, 3, 20, 4, 60, 40, "[Grid]");
             for (var i = 0; i < 5; i++)
                 grid.Add(new Box("cell" + i, U.Parent, U.Parent));
             UiRoot.Add(grid);
             UiRoot.Update();
 
-            Assert.Equal(370, RectOf("cell0").x);
-            Assert.Equal(490, RectOf("cell1").x);
-            Assert.Equal(875, RectOf("cell0").y);
-            Assert.Equal(100, RectOf("cell0").width);
+            Assert.Equal(375, RectOf("cell0").x);
+            Assert.Equal(495, RectOf("cell1").x);
+            Assert.Equal(897, RectOf("cell0").y);
+            Assert.Equal(90, RectOf("cell0").width);
             Assert.Equal(lastRowLeft, RectOf("cell3").x);
-            Assert.Equal(965, RectOf("cell3").y);
+            Assert.Equal(963, RectOf("cell3").y);
         }
 
         [Fact]
         public void FixedChildrenArePlacedByTheirAnchor()
         {
-            UiRoot.Add(new Box("rightTop", 50, 30, Layout.Fixed, Anchor.RightTop, x: 10, y: 20));
-            UiRoot.Add(new Box("leftBottom", 50, 30, Layout.Fixed, Anchor.LeftBottom, x: 10, y: 20));
-            UiRoot.Add(new Box("middle", 50, 30, Layout.Fixed, Anchor.Middle, x: 10, y: 20));
+            UiRoot.Add(new Box("rightTop", 60, 40, Layout.Fixed, Anchor.RightTop, x: 10, y: 20));
+            UiRoot.Add(new Box("leftBottom", 60, 40, Layout.Fixed, Anchor.LeftBottom, x: 10, y: 20));
+            UiRoot.Add(new Box("middle", 60, 40, Layout.Fixed, Anchor.Middle, x: 10, y: 20));
             UiRoot.Update();
 
-            Assert.Equal(new[] {960f, 40f, 100f, 60f}, Edges(RectOf("rightTop")));
-            Assert.Equal(new[] {20f, 1820f, 100f, 60f}, Edges(RectOf("leftBottom")));
-            Assert.Equal(new[] {510f, 970f, 100f, 60f}, Edges(RectOf("middle")));
+            Assert.Equal(new[] {975f, 30f, 90f, 60f}, Edges(RectOf("rightTop")));
+            Assert.Equal(new[] {15f, 1830f, 90f, 60f}, Edges(RectOf("leftBottom")));
+            Assert.Equal(new[] {510f, 960f, 90f, 60f}, Edges(RectOf("middle")));
         }
 
         [Fact]

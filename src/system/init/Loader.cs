@@ -145,6 +145,7 @@ namespace system.init
 
         public void CompleteStage(ProgressPartType type)
         {
+            IncProgress(type);
         }
 
         /// <summary>

@@ -16,10 +16,10 @@ namespace ui.resolution
         public static double ScreenHeight => Screen.height / Scale;
 
         /// <summary>
-        /// Hd maps to 1, Xxhd to 1.5 and Xhd to 2. Example: a width of 1200 is Xhd, so ScreenWidth
-        /// is 600.
+        /// Hd maps to 1, Xhd to 1.5 and Xxhd to 2, so the usual screens are 720 units wide. Example: a
+        /// width of 1200 is Xhd, so ScreenWidth is 800.
         /// </summary>
-        public static double Scale =>Resolution.CurrentResolution() == ResolutionList.Hd ? 1d : (Resolution.CurrentResolution() == ResolutionList.Xxhd ? 1.5d : 2d);
+        public static double Scale =>Resolution.CurrentResolution() == ResolutionList.Hd ? 1d : (Resolution.CurrentResolution() == ResolutionList.Xhd ? 1.5d : 2d);
 
         /// <summary>
         /// This is evaluated once, when the type initialises, which also forces Resolution to be

@@ -69,7 +69,7 @@ namespace ui.x.support
     public static U FromReal(double value)
     {
       // Converts a real-pixel value to UI units for the current resolution, the inverse of
-      // Ui.Scale: 1080 pixels give 540 on Xhd.
+      // Ui.Scale: 1080 pixels give 720 on Xhd.
       return new U(value / Ui.Scale, 0);
     }
 
