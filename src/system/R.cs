@@ -225,6 +225,13 @@ namespace system
             Call("CreateAlliance", args, r => ok(r.AsInt), err);
         }
 
+        public static void ChangeName(string name, Action<JSONNode> ok, Action<RpcError> err)
+        {
+            var args = new JSONObject();
+            args["name"] = name;
+            Call("ChangeName", args, ok, err);
+        }
+
         public static void AttachFacebookAccount(string fbAccessToken, Action<JSONNode> ok, Action<RpcError> err)
         {
             var args = new JSONObject();

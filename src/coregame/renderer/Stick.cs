@@ -10,10 +10,10 @@ namespace coregame.renderer {
     private readonly XObj _circle;
 
     public Stick() {
-      _base = ui.x.X.ImgFixed("coregame.stick.back", true, x: 50, y: 146, origin: Anchor.LeftTop, depth: 1600)[
+      _base = ui.x.X.ImgFixed("coregame.stick.back", true, x: 50, y: 146, anchor: Anchor.LeftTop, z: 1600)[
         new[] {
-          _circle = ui.x.X.ImgFixed("coregame.stick.ring", origin: Anchor.Middle),
-          _cross = ui.x.X.ImgFixed("coregame.stick.star", origin: Anchor.Middle, depth: 2)
+          _circle = ui.x.X.ImgFixed("coregame.stick.ring", anchor: Anchor.Middle),
+          _cross = ui.x.X.ImgFixed("coregame.stick.star", anchor: Anchor.Middle, z: 2)
         }];
       // Sits at 0.6 opacity while idle and goes fully opaque while in use.
       _base.Opacity = 0.6;

@@ -181,6 +181,12 @@ namespace system.localization
                 public static L Search => K("btn.clan.search");
             }
 
+            public static class Crew
+            {
+                public static L Add => K("btn.crew.add");
+                public static L Remove => K("btn.crew.remove");
+            }
+
             public static class Error
             {
                 public static L Restart => K("btn.error.restart");
@@ -343,6 +349,11 @@ namespace system.localization
                     public static L Pick => K("wnd.change.name.pick");
                     public static L Wrong => K("wnd.change.name.wrong");
                 }
+            }
+
+            public static class Collection
+            {
+                public static L Bonus => K("wnd.collection.bonus");
             }
 
             public static class Food

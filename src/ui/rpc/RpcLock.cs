@@ -142,6 +142,17 @@ namespace ui.rpc
 			});
 		}
 		
+		public static void ChangeName(string name)
+		{
+			MOverlay.Spinner();
+			R.ChangeName(name, ans => {
+				MOverlay.Unspinner();
+			}, error => {
+				MOverlay.Unspinner();
+				MWindow.RpcError(error);
+			});
+		}
+		
 		
 		public static void StartMission(int missionId)
 		{

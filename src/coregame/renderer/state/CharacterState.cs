@@ -2,6 +2,7 @@ using coregame.engine.mapobject;
 using coregame.engine.mapobject.impl;
 using coregame.renderer.maneuver;
 using ui.q.types;
+using ui.x;
 using ui.x.prop;
 using ui.x.raw;
 using UnityEngine;

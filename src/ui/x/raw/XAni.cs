@@ -9,7 +9,8 @@ namespace ui.x.raw
     /// <summary>
     /// Image that plays the frames of an animation, the sprites "key.0", "key.1" and on, at
     /// FramesPerSecond. Infinite loops without a break; LoopAndWait rests on the first frame for
-    /// WaitSeconds after each round. The size comes from the frames.
+    /// WaitSeconds after each round; Once removes itself after one round. The size comes from the
+    /// frames.
     /// </summary>
     public class XAni : XImg
     {
@@ -19,7 +20,7 @@ namespace ui.x.raw
         private readonly AniConfig _config;
         private readonly string _assetKey;
         private readonly AVar<string> _frameKey;
-        private readonly float _startTime = Time.time;
+        private float _startTime = -1;
         private int _frames;
 
         public XAni(
@@ -50,6 +51,13 @@ namespace ui.x.raw
             while (_frames == 0 || AssetManager.GetSprite(_assetKey + "." + _frames) != null)
                 _frames++;
 
+            // The clock starts when the element is first drawn, not when it is made.
+            if (_startTime < 0) _startTime = Time.time;
+            if (_config == AniConfig.Once && Time.time - _startTime >= _frames / FramesPerSecond)
+            {
+                Destroy();
+                return;
+            }
             var round = _frames / FramesPerSecond + (_config == AniConfig.LoopAndWait ? WaitSeconds : 0);
             var frame = (int) ((Time.time - _startTime) % round * FramesPerSecond);
             _frameKey.Set(_assetKey + "." + (frame < _frames ? frame : 0));
