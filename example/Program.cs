@@ -48,8 +48,8 @@ namespace Example
                     Host.Frames(int.Parse(args[0]));
                     return "ok";
                 case "until":
-                    var counted = args.Length > 1 && int.TryParse(args[args.Length - 1], out var n);
-                    var limit = counted ? n : 3000;
+                    var counted = args.Length > 1 && int.TryParse(args[args.Length - 1], out _);
+                    var limit = counted ? int.Parse(args[args.Length - 1]) : 3000;
                     var text = counted ? rest.Substring(0, rest.LastIndexOf(' ')) : rest;
                     for (var i = 0; i < limit; i++)
                     {

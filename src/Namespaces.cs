@@ -11,3 +11,14 @@ namespace state.modifier { internal static class ModifierNamespace { } }
 namespace state.stage { internal static class StageNamespace { } }
 namespace library.root.type { internal static class TypeNamespace { } }
 namespace library.zoneObject { internal static class ZoneObjectNamespace { } }
+namespace api.api { internal static class ApiNamespace { } }
+namespace network { internal static class NetworkNamespace { } }
+namespace unit { internal static class UnitNamespace { } }
+namespace core.console { internal static class ConsoleNamespace { } }
+namespace system.ads { internal static class AdsNamespace { } }
+namespace tutor.step { internal static class StepNamespace { } }
+namespace tutor.step.step { internal static class StepStepNamespace { } }
+namespace ui.layout.windows.support { internal static class SupportNamespace { } }
+namespace Model { internal static class ModelNamespace { } }
+// RpcLock also names the type itself in a using alias.
+namespace ui.layout.anim { internal static class PIXEL { } }

@@ -108,7 +108,7 @@ namespace GameServer
                     player[skill] = Math.Max(player[skill], 1);
                     return true;
                 case "HeroSkillUpgrade":
-                    return LevelUp(player, typeId);
+                    return player[typeId] > 0 && LevelUp(player, typeId);
                 case "CollectionUpgrade":
                     if (!LevelUp(player, typeId))
                         throw new Refused(400, "cannot upgrade");

@@ -128,7 +128,7 @@ namespace coregame.renderer {
       _zoomer = M.Zoom(_fieldController);
 
       var zoomBtn = BtnFixed("coregame.zoom", () => _zoomer.ToggleZoom(), x: 64, y: 140,
-        origin: Anchor.RightBottom, depth: 100010);
+        anchor: Anchor.RightBottom, z: 100010);
       _fieldController.SetCenter(center.X * Conf.TileSize, center.Y * Conf.TileSize);
 
       var fieldUpd = _field.SpawnField();
@@ -313,7 +313,7 @@ namespace coregame.renderer {
           .Then(Destroy(hand)));
       }
       else if (effect is CompleteArrow) {
-        var arrow = ImgFixed("ui.tutor.arrow", x: 160, y: 150, origin: Anchor.RightTop, angle: 270, depth: 1600);
+        var arrow = ImgFixed("ui.tutor.arrow", x: 160, y: 150, anchor: Anchor.RightTop, angle: 270, z: 1600);
         return Create(_pane, arrow);
       }
       else if (effect is EffectEndMission) {
@@ -332,7 +332,7 @@ namespace coregame.renderer {
       else if (effect is SkillHandEffect) {
         // Hand sits over the skill button; index 2 is centered, and each step moves it 136 units.
         var x  = (((SkillHandEffect) effect).Index - 2) * 136;
-        _hand = ImgFixed("ui.tutor.hand", true, x: x, y: 80, origin: Anchor.MiddleBottom, angle: -135, depth: 1600);
+        _hand = ImgFixed("ui.tutor.hand", true, x: x, y: 80, anchor: Anchor.MiddleBottom, angle: -135, z: 1600);
         return Create(_pane, _hand);
       }
 
@@ -376,8 +376,8 @@ namespace coregame.renderer {
     public void AllowComplete() {
       if (_completeButton) return;
       _completeButton = true;
-      var completeBtn = BtnFixed("ui.nav.map", () => _manualComplete.Value = true, x: 20, y: 150, origin: Anchor.RightTop,
-        depth: 1600);
+      var completeBtn = BtnFixed("ui.nav.map", () => _manualComplete.Value = true, x: 20, y: 150, anchor: Anchor.RightTop,
+        z: 1600);
       _pane.Add(completeBtn);
     }
   }

@@ -47,7 +47,7 @@ namespace ui.layout
                             }
                         }, null, null, null, null, Anchor.Middle, column, row, 1, 1, null, true)
                     .Tag("stage_" + s.TypeId)
-                    .Add(X.DivFixed(200, 40, null, Anchor.MiddleBottom, 0, -40, 0, 0, 0, 0, 1, 1).Add(
+                    .Add(nodes: X.DivFixed(200, 40, null, Anchor.MiddleBottom, 0, -40, 0, 0, 0, 0, 1, 1).Add(nodes:
                         Txt.MapText(s.Name()))));
             });
 
@@ -67,14 +67,14 @@ namespace ui.layout
 
             var stage = GameState.OfTypeId<SStage>(stageId);
 
-            var back = X.Div(U.Parent, U.Parent, null, 0, 0, 96, 160, Anchor.Middle).Add(
+            var back = X.Div(U.Parent, U.Parent, null, 0, 0, 96, 160, Anchor.Middle).Add(nodes:
                 X.Img(new Prop<string>(stage.GetRegionBack())).Add(
                 X.Div(null, null, null, 0, 0, 0, 0, Anchor.Middle).Add(
                     list.Select(m =>
                         X.BtnFixed(new Prop<string>(m.AssetKey()), () => { MWindow.MissionPreview(m); }, null, null,
                                 null, null, Anchor.Middle, m.LibItem.X, m.LibItem.Y, 1, 1, null, true)
                             .Tag("mission_icon_" + m.TypeId)
-                            .Add(X.DivFixed(200, 40, null, Anchor.Middle, 0, -60, 0, 0, 0, 0, 1, 1).Add(
+                            .Add(X.DivFixed(200, 40, null, Anchor.Middle, 0, -60, 0, 0, 0, 0, 1, 1).Add(nodes:
                                 Txt.MapText(m.Name())), X.ImgFixed(new Prop<string>("mission.marker.check"),
                                 new Prop<bool>(m.NumValue.Get() == 1), null, null, 0, 0, 0, 0, Anchor.RightBottom,
                                 Anchor.Middle, 0, 0, 1, 1, 0, 1, null))
@@ -95,9 +95,9 @@ namespace ui.layout
                                     s.SecondsToRefill.Map(v => v >= 0), null, 0, 0, 0, 0, Anchor.Middle, 0.5f),
                                 X.ImgSliced(new Prop<string>("mission.slot.timer"), s.SecondsToRefill.Map(v => v >= 0),
                                     148,
-                                    null, 30, 0, 0, 4).Add(Txt.AhoyAccent(
+                                    null, 30, 0, 0, 4).Add(nodes: Txt.AhoyAccent(
                                     s.SecondsToRefill.Map(v => L.Fixed(global::utils.lang.TimeFormat.Format(v))))),
-                                X.DivFixed(200, 40, null, Anchor.Middle, 0, -60, 0, 0, 0, 0, 1, 1).Add(
+                                X.DivFixed(200, 40, null, Anchor.Middle, 0, -60, 0, 0, 0, 0, 1, 1).Add(nodes:
                                     Txt.MapText(s.Name())));
                     }).ToArray())
                 )).Add(

@@ -41,19 +41,19 @@ namespace ui.layout
                 .Normal(skill, () => { })
                 .Add(
                     X.ImgFixed(new Prop<string>("coregame.ability.bar"), null, null, null, 0, 0, 0, 0,
-                        Anchor.RightBottom, Anchor.Middle, -8, -8, 1, 1, 0, 3, null).Add(
+                        Anchor.RightBottom, Anchor.Middle, -8, -8, 1, 1, 0, 3, null).Add(nodes:
                         Txt.SkillAmount((L) Math.Min(consumable.NumValue.Get(), 99))), 
-                    X.DivFixed(0, 0, null, Anchor.MiddleTop, 0, 0, 0, 0, 0, 0, 3, 1).Add(
+                    X.DivFixed(0, 0, null, Anchor.MiddleTop, 0, 0, 0, 0, 0, 0, 3, 1).Add(nodes:
                         Frame.Small(hero.AssetKey(AssetSize.Small))));
         }
         
         public static XObj GetPane()
         {
             return X
-                .Div(U.Parent, U.Parent, null, 0, 0, 0, 0, Anchor.Middle, 10000).Add(
+                .Div(U.Parent, U.Parent, null, 0, 0, 0, 0, Anchor.Middle, 10000).Add(nodes:
                     X.ImgSlicedFixed(new Prop<string>("ui.marginal.footer.back"), null, U.Parent, null, 0, 0, 0, 0,
                             Anchor.MiddleBottom, 0, 0, 1)
-                        .Add(
+                        .Add(nodes:
                             X.HDiv(U.Parent, U.Parent, null, 0, 0, 0, 0, 22, Anchor.Middle)[
                                 LocalStorage.Team.Map(l =>
                                 {

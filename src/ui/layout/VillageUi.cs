@@ -19,27 +19,27 @@ namespace ui.layout {
       var seaY = -120 + margin;
       // The sea and sky are each two copies side by side so the strip covers the scroll width of
       // twice the screen.
-      var sea = X.HDivFixed(Ui.ScreenWidth * 2, Anch: Anchor.MiddleBottom, Y: seaY)[new XObj[] { X.Img("village.sea"), X.Img("village.sea") }];
+      var sea = X.HDivFixed(Ui.ScreenWidth * 2, anchor: Anchor.MiddleBottom, y: seaY)[new XObj[] { X.Img("village.sea"), X.Img("village.sea") }];
 
-      var sun = X.ImgFixed("village.sun", X: -250, Y: -750, Layer: 5, Tag: "sun");
+      var sun = X.ImgFixed("village.sun", x: -250, y: -750, z: 5, id: "sun");
 
-      var clouds = X.ImgTiledFixed("village.clouds", null, U.Parent, Y: -642, Layer: 2, Tag: "clouds");
-      var sky = X.HDivFixed(Anch: Anchor.Middle, Y: -642)[new XObj[] { X.Img("village.sky"), X.Img("village.sky") }];
+      var clouds = X.ImgTiledFixed("village.clouds", null, U.Parent, y: -642, z: 2, id: "clouds");
+      var sky = X.HDivFixed(anchor: Anchor.Middle, y: -642)[new XObj[] { X.Img("village.sky"), X.Img("village.sky") }];
 
-      var foam = X.ImgTiledFixed("village.foam", null, Ui.ScreenWidth * 2, Y: 100, Layer: 4);
-      var reflection = X.ImgFixed("village.reflection", X: -16, Y: 66, Layer: 3, Tag: "reflection");
-      var rock = X.ImgFixed("village.rock", X: -10, Y: -430, Layer: 6, Tag: "rock")[new XObj[] {
+      var foam = X.ImgTiledFixed("village.foam", null, Ui.ScreenWidth * 2, y: 100, z: 4);
+      var reflection = X.ImgFixed("village.reflection", x: -16, y: 66, z: 3, id: "reflection");
+      var rock = X.ImgFixed("village.rock", x: -10, y: -430, z: 6, id: "rock")[new XObj[] {
         X.Div(U.Parent, U.Parent)[state.GameState.ListAll<state.items.SCollection>().Select(DrawCollection).ToArray()],
-        X.AniFixed("ani.torch", AniConfig.Infinite, X: 120, Y: 310),
-        X.AniFixed("ani.torch", AniConfig.Infinite, X: 55, Y: -155),
-        X.AniFixed("ani.torch", AniConfig.Infinite, X: 0, Y: 100),
+        X.AniFixed("ani.torch", AniConfig.Infinite, x: 120, y: 310),
+        X.AniFixed("ani.torch", AniConfig.Infinite, x: 55, y: -155),
+        X.AniFixed("ani.torch", AniConfig.Infinite, x: 0, y: 100),
       }];
 
-      var dinghy = X.BtnFixed("village.misc.dingy", () => { UnityEngine.Debug.Log("dinghy"); }, X: -81, Y: -40, Layer: 9, Tag: "dinghy");
+      var dinghy = X.BtnFixed("village.misc.dingy", () => { UnityEngine.Debug.Log("dinghy"); }, x: -81, y: -40, z: 9, id: "dinghy");
 
       XObj sdiv;
 
-      var scroll = X.Div(U.Parent, U.Parent)[new XObj[] { X.ScrollBox(Ui.ScreenWidth)[new XObj[] { sdiv = X.Div(Ui.ScreenWidth * 2, U.Parent) }] }];
+      var scroll = X.Div(U.Parent, U.Parent)[new XObj[] { X.ScrollBox(Ui.ScreenWidth, U.Parent, Anchor.Middle)[new XObj[] { sdiv = X.Div(Ui.ScreenWidth * 2, U.Parent) }] }];
       var result = X.Div(U.Parent, U.Parent, null, 0, 0, 96, 160)[new XObj[] { X.Div(U.Parent, U.Parent)[new XObj[] { sea[new XObj[] { sun, clouds, sky, foam, reflection, rock, dinghy }], scroll }] }];
 
       // Each frame the scroll offset moves every scenery layer at its own rate to create parallax.
@@ -65,12 +65,12 @@ namespace ui.layout {
 
     private static XObj DrawCollection(state.items.SCollection item) {
       // The tag "collection_" plus the type id lets tutorial code find this building.
-      var btn = TagStorage.Tag(X.BtnFixed(item.AssetKeyLarge, () => MWindow.Collection(item), Anch: Anchor.MiddleBottom, X: 0, Y: 0, Layer: 10), "collection_" + item.TypeId)[new XObj[] {
-        X.DivFixed(Width: 0, Height: 0, Anch: Anchor.MiddleBottom)[new XObj[] {
+      var btn = TagStorage.Tag(X.BtnFixed(item.AssetKeyLarge, () => MWindow.Collection(item), anchor: Anchor.MiddleBottom, x: 0, y: 0, z: 10), "collection_" + item.TypeId)[new XObj[] {
+        X.DivFixed(0, 0, anchor: Anchor.MiddleBottom)[new XObj[] {
           X.ImgSlicedFixed("village.level_bar", null, U.Content, null, 40, 10, 0, 6, Anchor.MiddleTop)[new XObj[] {
             Txt.CollectionLevel(item.Name()),
             X.DivFixed(32, null, null, Anchor.LeftMiddle, 0, 0, 0, 0, 0, 4)[new XObj[] { Txt.CollectionLevel(item.NumValue.CastToT()) }],
-            X.ImgFixed("ui.marker.exclaim", item.LevelInfo.IsNextLevelRejected.Not(), Anch: Anchor.LeftTop, AP: Anchor.Middle, Layer: 3)
+            X.ImgFixed("ui.marker.exclaim", item.LevelInfo.IsNextLevelRejected.Not(), anchor: Anchor.LeftTop, alignment: Anchor.Middle, z: 3)
           }]
         }]
       }];

@@ -179,7 +179,7 @@ namespace ui.managers {
             }
             MissionPreview((SMission) item);
         }
-        public static void SlotPreview(SStageSlot slot, bool team) {
+        public static void SlotPreview(SStageSlot slot, bool team = false) {
             PopAll();
             WinStack.Push(new MissionWindow(slot, team));
             StatEvents.Show.Window("SlotPreview", new Dictionary<string, object> { { "slotId", slot.TypeId } });

@@ -25,7 +25,7 @@ namespace ui.layout.resource
         
         public static XObj Small(string assetKey)
         {
-            return X.Img(new Prop<string>("ui.frame.small2"), null, 2).Add(
+            return X.Img(new Prop<string>("ui.frame.small2"), null, 2).Add(nodes:
                 X.Img(new Prop<string>(assetKey)));
         }
 
@@ -33,7 +33,7 @@ namespace ui.layout.resource
         {
             return X.Img(new Prop<string>("ui.frame.small2"), null, 2)
                 .WithTooltip(item)
-                .Add(X.Img(new Prop<string>(item.AssetKey(AssetSize.Small))));
+                .Add(nodes: X.Img(new Prop<string>(item.AssetKey(AssetSize.Small))));
         }
         
         /// <summary>
@@ -50,7 +50,7 @@ namespace ui.layout.resource
         /// </summary>
         public static XObj SmallOrGreen(string assetKey, Prop<bool> green)
         {
-            return X.Img(green.Map(Border), null, 2).Add(
+            return X.Img(green.Map(Border), null, 2).Add(nodes:
                 X.ImgFixed(new Prop<string>(assetKey)));
         }
     }

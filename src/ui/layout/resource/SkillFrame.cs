@@ -30,7 +30,7 @@ namespace ui.layout.resource
             // neither.
             return X
                 .Div(U.Content, U.Content).Add(X.Btn(new Prop<string>("ui.frame.ability"), handler, skill.NumValue.Map(v => v > 0), null, 0, 0, 0, 0, Anchor.Middle, 1, 2, "[Btn]", false)
-                        .Add(X.Img(new Prop<string>(skill.AssetKey()))),
+                        .Add(nodes: X.Img(new Prop<string>(skill.AssetKey()))),
                     X.Img(new Prop<string>("ui.frame.ability"), skill.NumValue.Map(v => v == 0), 2).Add(
                         X.Img(new Prop<string>(skill.AssetKey())), X.Img(new Prop<string>("ui.lock.normal"), null, 1)));
         }

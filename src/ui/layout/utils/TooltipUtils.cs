@@ -11,7 +11,7 @@ using utils.lang;
 namespace ui.layout.utils {
   public static class TooltipUtils {
     [MustUseReturnValue]
-    public static XObj WithTooltip(this XObj parent, Item item, double offset) {
+    public static XObj WithTooltip(this XObj parent, Item item, double offset = 66) {
       // The transparent button fills the parent to catch taps; the tooltip is placed offset above
       // the parent's current screen position.
       parent.Add(X.BtnFixed("ui.shade.white00", () => MWindow.Tooltip(item.Description(), parent.ScreenY - offset), null, U.Parent, U.Parent));

@@ -20,9 +20,9 @@ namespace ui.layout.windows {
       /// </summary>
       public static Popup MasteryOrLevelMissingResource(state.items.Item masteryOrLevel, state.reject.RejectEntry missingResource) {
          return new basic.SimplePopup((U)520, U.Content, masteryOrLevel.Name(),
-            X.VDiv(U.Parent, pTop: 12, pBottom: 12, pLeft: 12, pRight: 12, pSpacing: 12)[
+            X.VDiv(U.Parent, padT: 12, padB: 12, padL: 12, padR: 12, padY: 12)[
                MasteryOrLevelShortInfo(masteryOrLevel),
-               Txt.NormalMultiline(masteryOrLevel.Description()),
+               Txt.NormalMultiline(masteryOrLevel.Description(), U.Parent, U.Default),
                ResRequiredRight(missingResource),
                WhereToGet(missingResource)
             ] 
@@ -30,7 +30,7 @@ namespace ui.layout.windows {
       }
       public static Popup SkillInfo(state.items.SSkill skill) {
          return new basic.SimplePopup((U)520, U.Content, skill.Name(),
-            X.VDiv(U.Parent, pTop: 12, pBottom: 12, pLeft: 12, pRight: 12, pSpacing: 12)[
+            X.VDiv(U.Parent, padT: 12, padB: 12, padL: 12, padR: 12, padY: 12)[
                SkillGeneralInfo(skill),
                SkillStats(skill)
             ] 
@@ -42,7 +42,7 @@ namespace ui.layout.windows {
       /// </summary>
       public static Popup SkillRequiredResource(state.items.SSkill skill, state.reject.RejectEntry missingResource) {
          return new basic.SimplePopup((U)520, U.Content, skill.Name(),
-            X.VDiv(U.Parent, pTop: 12, pBottom: 12, pLeft: 12, pRight: 12, pSpacing: 12)[
+            X.VDiv(U.Parent, padT: 12, padB: 12, padL: 12, padR: 12, padY: 12)[
                SkillGeneralInfo(skill),
                SkillStats(skill),
                ResRequiredRightTiny(missingResource), 
@@ -56,7 +56,7 @@ namespace ui.layout.windows {
       /// </summary>
       public static Popup ShowCollectionMissingResource(state.reject.RejectEntry missingResource, bool left) {
          return new basic.SimplePopup((U)520, U.Content, left ? missingResource.Item.Name() : L.Wnd.Required,
-            X.VDiv(U.Parent, pTop: 12, pBottom: 12, pLeft: 12, pRight: 12, pSpacing: 12)[
+            X.VDiv(U.Parent, padT: 12, padB: 12, padL: 12, padR: 12, padY: 12)[
                left ? ResRequiredLeft(missingResource) : ResRequiredMiddle(missingResource),
                WhereToGet(missingResource)
             ] 
@@ -83,7 +83,7 @@ namespace ui.layout.windows {
             X.Img("ui.frame.ability")[
                X.Img(skill.AssetKey(state.assetkey.AssetSize.Normal))
             ],
-            Txt.NormalMultiline(skill.Description())
+            Txt.NormalMultiline(skill.Description(), U.Parent, U.Default)
          ];
       }
       static XObj SkillStats(state.items.SSkill skill) {
@@ -109,7 +109,7 @@ namespace ui.layout.windows {
          );
          // Each row is label (150 wide), current value, arrow marker, next value.
          return ui.q.lego.alias.Area.Light()[
-            X.VDiv(U.Parent, pSpacing: 8)[
+            X.VDiv(U.Parent, padY: 8)[
                props.Select(p => X.HDiv(
                   U.Parent
                )[
@@ -161,9 +161,9 @@ namespace ui.layout.windows {
          return GetNowhere();
       }
       static XObj GetInMission(state.wheretoget.InMission locations) {
-         return X.VDiv(U.Parent, pSpacing: 12)[
+         return X.VDiv(U.Parent, padY: 12)[
             Txt.AccentLeft(L.Wnd.Howtoget0),
-            X.VDiv(U.Parent, pSpacing: 12)[
+            X.VDiv(U.Parent, padY: 12)[
                locations.Missions.Select(item => {
                   // Mission lists may mix stage slots and missions; both expose a StageId and
                   // availability, read through different types.
@@ -198,9 +198,9 @@ namespace ui.layout.windows {
       /// regardless of that level.
       /// </summary>
       static XObj GetInCollection(state.wheretoget.InCollection locations) {
-         return X.VDiv(U.Parent, pSpacing: 12)[
+         return X.VDiv(U.Parent, padY: 12)[
             Txt.AccentLeft(L.Wnd.Howtoget0),
-            X.VDiv(U.Parent, pSpacing: 12)[
+            X.VDiv(U.Parent, padY: 12)[
                ui.q.lego.alias.Area.Light()[
                   X.HDiv(U.Parent)[
                      X.VDiv(U.Parent)[

@@ -26,8 +26,8 @@ namespace ui.layout.windows {
       }
       
       protected override XObj ContentPane() {
-         return X.VDiv(U.Parent, U.Content, pTop:8, pBottom:8, pLeft:8, pRight: 16, pSpacing:20, pAnchor:Anchor.MiddleTop)[
-            Txt.NormalMultilineCenter(_description),
+         return X.VDiv(U.Parent, U.Content, padT:8, padB:8, padL:8, padR: 16, padY:20, alignment:Anchor.MiddleTop)[
+            Txt.NormalMultilineCenter(_description, U.Parent, U.Default),
             ui.q.lego.alias.Btn.AlwaysGreen(L.Btn.Error.Restart, () => {
                // Windows are cleared before the action runs so that whatever the action opens is
                // not removed straight after.

@@ -34,7 +34,7 @@ namespace ui.layout.windows {
       if (_noShade) {
         // Each layer gets a band of 2000 in z, so popups on higher layers always draw above lower
         // ones.
-        _root = X.Div(parent: U.Parent, content: U.Parent, x: 0, y: 0, z: layer * 2000)[
+        _root = X.Div(U.Parent, U.Parent, z: layer * 2000)[
           MakeContent()
         ];
       } else {
@@ -42,8 +42,8 @@ namespace ui.layout.windows {
         // transparent inner button covers the content area, so taps on the body never reach the
         // shade.
         _root = X.BtnSliced(Fade() ? "ui.shade.black50" : "ui.shade.white00", _canClose ? (UnityEngine.Events.UnityAction)MWindow.Pop : () => { },
-                    parent: U.Parent, content: U.Parent, x: 0, y: 0, z: layer * 2000)[
-          X.BtnSliced("ui.shade.white00", parent: U.Content, content: U.Content)[
+                    width: U.Parent, height: U.Parent, z: layer * 2000)[
+          X.BtnSliced("ui.shade.white00", width: U.Content, height: U.Content)[
             MakeContent()
           ]
         ];

@@ -38,8 +38,8 @@ namespace ui.layout.windows {
     }
 
     protected override XObj WindowContent() {
-      return X.ScrollBox(parent: U.Parent, content: U.Parent, contentAnchor: Anchor.MiddleTop) [
-        X.VDiv(width: 12, height: 12, padding: 12, parent: U.Parent, vAnchor: Anchor.Middle)[
+      return X.ScrollBox(U.Parent, U.Parent, Anchor.MiddleTop) [
+        X.VDiv(U.Parent, padL: 12, padR: 12, padT: 12, padB: 12, padY: 12, alignment: Anchor.Middle)[
           System.Linq.Enumerable.ToArray(
             System.Linq.Enumerable.Select(GameState.ListAll<SQuest>(), (SQuest item) => DrawQuest(item)
           ))
@@ -49,19 +49,19 @@ namespace ui.layout.windows {
 
     private static XObj DrawQuest(SQuest quest) {
       return Area.Light(null, null, quest.Available)[
-          X.ImgFixed("ui.marker.new", show: quest.ShowNewMarker, x: 76, y: -2, hAnchor: Anchor.RightTop),
-          X.ImgFixed("ui.marker.exclaim", show: quest.ShowCompletedMarker, x: 76, y: -2, hAnchor: Anchor.RightTop),
-          X.VDiv(width: 0, height: 0, padding: 0, parent: U.Parent, content: U.Content, vAnchor: Anchor.Middle, spacing: 12)[
-            X.HDiv(width: 0, height: 0, padding: 0, parent: U.Parent, hAnchor: Anchor.Middle, spacing: 18)[
+          X.ImgFixed("ui.marker.new", show: quest.ShowNewMarker, x: 76, y: -2, anchor: Anchor.RightTop),
+          X.ImgFixed("ui.marker.exclaim", show: quest.ShowCompletedMarker, x: 76, y: -2, anchor: Anchor.RightTop),
+          X.VDiv(U.Parent, U.Content, padY: 12, alignment: Anchor.Middle)[
+            X.HDiv(U.Parent, padX: 18, alignment: Anchor.Middle)[
               Frame.Small(quest.LibItem.AssetKey),
               Txt.AccentLeft(quest.Name()),
-              X.Btn(quest.Collapsed.Map(v => v ? "ui.btn.down" : "ui.btn.up"), onClick: () => quest.ToggleCollapsed()),
-              X.BtnFixed("ui.shade.white00", onClick: () => quest.ToggleCollapsed(), width: U.Parent, content: U.Parent)
+              X.Btn(quest.Collapsed.Map(v => v ? "ui.btn.down" : "ui.btn.up"), handler: () => quest.ToggleCollapsed()),
+              X.BtnFixed("ui.shade.white00", () => quest.ToggleCollapsed(), null, U.Parent, U.Parent)
             ],
-            X.VDiv(width: 0, height: 0, padding: 0, parent: U.Parent, content: U.Content, vAnchor: Anchor.Middle, spacing: 8, show: quest.Collapsed.Not())[
-              Txt.NormalMultiline(quest.Description(), U.Parent),
-              X.HDiv(width: 0, height: 0, padding: 0, parent: U.Parent, content: U.Content, hAnchor: Anchor.Middle, spacing: 6)[
-                X.ProgressBar(width: 292, percent: quest.Progress.Map(v => (double) v / quest.LibItem.RequiredAmount)),
+            X.VDiv(U.Parent, U.Content, show: quest.Collapsed.Not(), padY: 8, alignment: Anchor.Middle)[
+              Txt.NormalMultiline(quest.Description(), U.Parent, U.Default),
+              X.HDiv(U.Parent, U.Content, padX: 6, alignment: Anchor.Middle)[
+                X.ProgressBar(width: 292, value: quest.Progress.Map(v => (double) v / quest.LibItem.RequiredAmount)),
                 WinBlock.FillSpacer(),
                 Txt.Accent(quest.Progress.CastToT()),
                 Txt.Accent(L.Fixed("/")),
@@ -78,13 +78,13 @@ namespace ui.layout.windows {
                 }, 200)
               ],
               Txt.Accent(L.Wnd.Mission.Rewards),
-              X.HDiv(parent: U.Parent, content: U.Content, spacing:48)[
+              X.HDiv(U.Parent, U.Content, padX: 48)[
                 System.Linq.Enumerable.ToArray(
                   System.Linq.Enumerable.Select(quest.LibItem.Rewards,
                     (RangedReward item) =>
-                      X.VDiv(parent: U.Content, spacing: 6)[
+                      X.VDiv(U.Content, padY: 6)[
                         Frame.SmallWithTooltip(GameState.OfTypeId(item.TypeId)),
-                        X.Div(parent: U.Parent)[
+                        X.Div(U.Parent)[
                           Txt.Accent((L) item.Max)
                         ]
                       ]

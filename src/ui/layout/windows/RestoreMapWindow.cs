@@ -49,12 +49,12 @@ namespace ui.layout.windows {
       // Fragments are ordered by a random key and the first N owned are drawn. Owning 3 of 10
       // shows 3 fixed positions, and owning more than needed still shows all.
       var shuffled = Enumerable.Range(0, needFragments).Select(r => new Pair<int, double>(r, rnd.NextDouble())).OrderBy(r => r.Second).Select(r => r.First).Take(fragments);
-      return X.VDiv(content: U.Parent, spacing: 12, padding: 12)[
+      return X.VDiv(height: U.Parent, padL: 12, padR: 12, padT: 12, padB: 12, padY: 12)[
         X.Img(_stage.GetMapBack())[
           shuffled.Select(f => X.Img(_stage.GetFragment(f), true)).ToArray()
         ],
         Txt.AccentMultilineCenter(L.Wnd.Stage.Restore, U.Parent, U.Parent),
-        Btn.WithInfo(L.Btn.Stage.Restore, fragments >= needFragments ? Btn.ButtonState.Normal : Btn.ButtonState.Light, () => {
+        Btn.WithInfo(L.Btn.Stage.Restore, fragments >= needFragments ? Btn.ButtonState.Active : Btn.ButtonState.Info, () => {
           RpcLock.UnlockStage(_stage.TypeId);
         }, () => MWindow.MissingForCollection(new RejectEntry(fragmentRes, needFragments), true), 200)
       ];

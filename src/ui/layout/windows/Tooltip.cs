@@ -12,27 +12,25 @@ namespace ui.layout.windows {
     public class Tooltip : Popup {
         readonly system.localization.L _text;
         readonly double _targetY;
-        public Tooltip(system.localization.L text, double targetY) : base(closeOnClick: true) {
+        public Tooltip(system.localization.L text, double targetY) : base(canClose: true) {
             _text = text;
             _targetY = targetY;
         }
 
         protected override XObj MakeContent() {
-            // Pivot Y of 1 puts the box's top edge at _targetY, so the tooltip grows downward from
+            // The top anchor puts the box's top edge at _targetY, so the tooltip grows downward from
             // the target; the width follows the text but is capped by the parent.
             return X.ImgSlicedFixed(
-                path: "ui.area.popup",
-                sliced: true,
+                assetKey: "ui.area.popup",
                 width: U.Content ?? U.Parent,
                 height: U.Content,
-                left: 12,
-                right: 12,
-                top: 12,
-                bottom: 12,
-                anchor: q.types.Anchor.Middle,
+                padL: 12,
+                padR: 12,
+                padT: 12,
+                padB: 12,
+                anchor: q.types.Anchor.MiddleTop,
                 x: 0,
-                y: _targetY,
-                pivotY: 1) [
+                y: _targetY) [
                 Txt.AccentMultilineCenter(_text, U.Default, 400)
             ];
         }

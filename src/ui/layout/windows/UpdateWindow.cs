@@ -14,8 +14,8 @@ namespace ui.layout.windows {
         protected override XObj ContentPane() {
             // Height is null so the column sizes to its text and button inside the fixed 500 by
             // 240 window.
-            return X.VDiv(stretch:U.Parent, width:U.Parent, height:null, margin:8, topSep:8, bottomSep:8, topPadding:16, bottomPadding:24, anchor:q.types.Anchor.MiddleTop)[
-                Txt.NormalMultilineCenter(system.localization.L.Error.Msg.Update.Required, width:U.Parent),
+            return X.VDiv(width:U.Parent, height:null, padL:8, padR:8, padY:8, padT:16, padB:24, alignment:q.types.Anchor.MiddleTop)[
+                Txt.NormalMultilineCenter(system.localization.L.Error.Msg.Update.Required, width:U.Parent, height:U.Default),
                 q.lego.alias.Btn.AlwaysGreen(system.localization.L.Btn.Error.Update, () => { Application.OpenURL("https://play.google.com/store/apps/details?id=com.example.app"); }, width: 200)
             ];
         }

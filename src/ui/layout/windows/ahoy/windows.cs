@@ -28,15 +28,15 @@ namespace ui.layout.windows.ahoy {
   public abstract class Ahoy : Popup {
     protected override XObj MakeContent() => X.Div(518, U.Content)[new XObj[] {
       X.ImgSliced("ui.wnd.reward.pane", null, U.Parent, U.Content, 12, 12, 176, 14)[new XObj[] { AhoyContent() }],
-      X.DivFixed(Width: 0, Height: 0, Anch: Anchor.MiddleTop, Y: 30, Layer: 4)[new XObj[] {
+      X.DivFixed(0, 0, anchor: Anchor.MiddleTop, y: 30, z: 4)[new XObj[] {
         X.AniFixed("ani.ahoy", AniConfig.LoopAndWait, Anchor.Middle, 0, 0, -1),
-        X.DivFixed(Anch: Anchor.Middle, Y: 42)[new XObj[] { Txt.AhoyVictory(Title()) }]
+        X.DivFixed(anchor: Anchor.Middle, y: 42)[new XObj[] { Txt.AhoyVictory(Title()) }]
       }],
-      X.DivFixed(Width: 0, Height: 0, Anch: Anchor.MiddleBottom, Y: 0, Layer: 4)[new XObj[] { X.AniFixed("ani.anchor", AniConfig.LoopAndWait, Y: 64) }],
-      X.ImgFixed("ui.wnd.reward.tape", Anch: Anchor.MiddleTop, AP: Anchor.Middle, Y: 122, Layer: 10)[new XObj[] { TapeValue() }],
+      X.DivFixed(0, 0, anchor: Anchor.MiddleBottom, y: 0, z: 4)[new XObj[] { X.AniFixed("ani.anchor", AniConfig.LoopAndWait, y: 64) }],
+      X.ImgFixed("ui.wnd.reward.tape", anchor: Anchor.MiddleTop, alignment: Anchor.Middle, y: 122, z: 10)[new XObj[] { TapeValue() }],
     }];
 
-    protected Ahoy() : base(CanClose: true) { }
+    protected Ahoy() : base(canClose: true) { }
 
     protected abstract L Title();
     protected abstract XObj TapeValue();
@@ -54,7 +54,7 @@ namespace ui.layout.windows.ahoy {
     protected override L Title() => L.Wnd.Title.Ahoy.Hero.Levelup;
 
     protected override XObj TapeValue() {
-      return X.HDiv(U.Content, Spacing: 8)[new XObj[] {
+      return X.HDiv(U.Content, padX: 8)[new XObj[] {
         Txt.AhoyYellow(L.Wnd.Level.Full),
         Txt.AhoyYellow(_hero.Level.NumValue.CastToT())
       }];
@@ -86,7 +86,7 @@ namespace ui.layout.windows.ahoy {
     protected override L Title() => L.Wnd.Title.Ahoy.Masteryup;
 
     protected override XObj TapeValue() {
-      return X.HDiv(U.Content, Spacing: 8)[new XObj[] {
+      return X.HDiv(U.Content, padX: 8)[new XObj[] {
         X.Img("res.mastery.tiny"),
         Txt.AhoyYellow(_hero.Tier.NumValue.Map(L.Hero.Tier.Letter)),
         Txt.AhoyYellow(_hero.Tier.NumValue.Map(L.Hero.Tier.Name))
@@ -117,7 +117,7 @@ namespace ui.layout.windows.ahoy {
     protected override L Title() => L.Wnd.Title.Ahoy.Levelup(_col.TypeId);
 
     protected override XObj TapeValue() {
-      return X.HDiv(U.Content, Spacing: 8)[new XObj[] {
+      return X.HDiv(U.Content, padX: 8)[new XObj[] {
         Txt.AhoyYellow(L.Wnd.Level.Full),
         Txt.AhoyYellow(_col.NumValue.CastToT())
       }];
@@ -142,7 +142,7 @@ namespace ui.layout.windows.ahoy {
     /// <summary>
     /// The popup cannot be closed; the player must leave through one of its buttons.
     /// </summary>
-    public AhoyDefeat(List<Objective> goals, int missionId) : base(CanClose: false) {
+    public AhoyDefeat(List<Objective> goals, int missionId) : base(canClose: false) {
       _goals = goals;
       _missionId = missionId;
     }
@@ -153,7 +153,7 @@ namespace ui.layout.windows.ahoy {
       XObj missionsList;
       {
         // Shows one entry per objective as progress/count, for example 3/5.
-        missionsList = X.ImgSliced("ui.area.dark", null, U.Parent, U.Content, 12, 12, 12, 12)[new XObj[] { X.HDiv(U.Parent, Spacing: 12)[_goals.Select(el => X.HDiv(142, Spacing: 0, Anch: Anchor.LeftMiddle)[new XObj[] {
+        missionsList = X.ImgSliced("ui.area.dark", null, U.Parent, U.Content, 12, 12, 12, 12)[new XObj[] { X.HDiv(U.Parent, padX: 12)[_goals.Select(el => X.HDiv(142, alignment: Anchor.LeftMiddle)[new XObj[] {
         Frame.Small(el.AssetKey), WinBlock.Spacer(8),
         Txt.AhoyNormal((L) el.Progress),
         Txt.AhoyNormal(L.Fixed("/")),
@@ -166,27 +166,27 @@ namespace ui.layout.windows.ahoy {
           X.VDiv(U.Parent, null, null, 12, 12, 0, 12, 12)[new XObj[] {
             X.Img("ui.wnd.reward.tape")[new XObj[] { Txt.AhoyYellow(L.Wnd.Mission.Tasks) }],
             missionsList,
-            Area.Dark()[new XObj[] { X.HDiv(U.Parent, Spacing: 12)[new XObj[] {
+            Area.Dark()[new XObj[] { X.HDiv(U.Parent, padX: 12)[new XObj[] {
               X.Img("ui.frame.small2")[new XObj[] { X.Img("res.mastery.small") }],
               Txt.AhoyNormalMultiline(L.Wnd.Ahoy.Do.Upgrade, U.Parent, U.Default),
               Btn.AlwaysGreen(L.Btn.Team, () => { MMain.Village(); MFooter.Navigation(NavigationKind.InVillage); MWindow.PopAll(); MHeader.Default(); MWindow.Team(); }, 140)
             }] }],
-            Area.Dark()[new XObj[] { X.HDiv(U.Parent, Spacing: 12)[new XObj[] {
+            Area.Dark()[new XObj[] { X.HDiv(U.Parent, padX: 12)[new XObj[] {
               X.Img("ui.frame.small2")[new XObj[] { X.Img("res.gold.small") }],
               Txt.AhoyNormalMultiline(L.Wnd.Ahoy.Do.Buy, U.Parent, U.Default),
               Btn.AlwaysGreen(L.Btn.Lawka, () => { MMain.Village(); MFooter.Navigation(NavigationKind.InVillage); MWindow.PopAll(); MHeader.Default(); MWindow.Lawka(); }, 140)
             }] }],
-            X.HDiv(null, Spacing: 12)[new XObj[] { TagStorage.Tag(Btn.AlwaysGreen(L.Btn.Map, () => {
+            X.HDiv(null, padX: 12)[new XObj[] { TagStorage.Tag(Btn.AlwaysGreen(L.Btn.Map, () => {
               // Goes back to the map at the last region, clearing popups first.
               MWindow.PopAll(); MHeader.Default(); MFooter.Navigation(NavigationKind.InMap); MMain.LastRegion();
             }, 168), "map"), }]
           }]
         }],
-        X.DivFixed(Width: 0, Height: 0, Anch: Anchor.MiddleTop, Y: 60, Layer: 4)[new XObj[] {
+        X.DivFixed(0, 0, anchor: Anchor.MiddleTop, y: 60, z: 4)[new XObj[] {
           X.AniFixed("ani.defeat", AniConfig.LoopAndWait, Anchor.Middle, 0, -124, -1),
-          X.DivFixed(Anch: Anchor.Middle, Y: 10)[new XObj[] { Txt.AhoyDefeat(L.Wnd.Title.Ahoy.Defeat) }]
+          X.DivFixed(anchor: Anchor.Middle, y: 10)[new XObj[] { Txt.AhoyDefeat(L.Wnd.Title.Ahoy.Defeat) }]
         }],
-        X.DivFixed(Width: 0, Height: 0, Anch: Anchor.MiddleBottom, Y: 0, Layer: 4)[new XObj[] { X.AniFixed("ani.anchor", AniConfig.LoopAndWait, Y: 64) }]
+        X.DivFixed(0, 0, anchor: Anchor.MiddleBottom, y: 0, z: 4)[new XObj[] { X.AniFixed("ani.anchor", AniConfig.LoopAndWait, y: 64) }]
       }];
     }
 

@@ -7,17 +7,15 @@ using ui.x.support;
 namespace ui.layout.windows.basic {
   /// <summary>
   /// A framed notice: a title row over the content. It is drawn from the splash pack only, so the
-  /// start-up windows work before anything is downloaded. headerTmp shows the title row and
-  /// footerTmp leaves a wider band under the content. A tap on the shade does not close it: the
-  /// content's own button does.
+  /// start-up windows work before anything is downloaded. headerTmp shows the title row;
+  /// footerTmp means the content ends in its own buttons, which are then the only way on, while
+  /// without it a tap on the shade closes the notice.
   /// </summary>
   public abstract class SimplePopupBase : Popup {
     private readonly bool _header;
-    private readonly bool _footer;
 
-    protected SimplePopupBase(bool headerTmp, bool footerTmp) : base(false) {
+    protected SimplePopupBase(bool headerTmp, bool footerTmp) : base(!footerTmp) {
       _header = headerTmp;
-      _footer = footerTmp;
     }
 
     protected abstract XObj ContentPane();
@@ -31,7 +29,7 @@ namespace ui.layout.windows.basic {
         body.Add(Txt.WindowTitle(Title()));
       }
       body.Add(ContentPane());
-      return X.ImgSliced("splash.wnd.simple", null, Width(), Height(), 24, 24, 24, _footer ? 36 : 24)[body];
+      return X.ImgSliced("splash.wnd.simple", null, Width(), Height(), 24, 24, 24, 24)[body];
     }
   }
 }

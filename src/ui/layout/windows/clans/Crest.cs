@@ -91,9 +91,9 @@ namespace ui.layout.windows.clans
             var shapeType = (int)((config >> 32) & 0xFF);
             var backUrl = "clan.crest.back." + ShapeLetter(shapeType) + ShapeBack(shapeBack) + ".tiny";
             var iconUrl = "clan.crest.front.f" + Icon(shape) + ".tiny";
-            var backImg = X.Img(backUrl);
+            var backImg = (XImg) X.Img(backUrl);
             backImg.Color = ShapeColor(shapeColor);
-            var iconImg = X.Img(iconUrl);
+            var iconImg = (XImg) X.Img(iconUrl);
             iconImg.Color = IconColor(icon);
             backImg.Add(iconImg);
             return backImg;
@@ -111,9 +111,9 @@ namespace ui.layout.windows.clans
             var shapeType = (int)((config >> 32) & 0xFF);
             var backUrl = "clan.crest.back." + ShapeLetter(shapeType) + ShapeBack(shapeBack) + ".normal";
             var iconUrl = "clan.crest.front.f" + Icon(shape) + ".normal";
-            var backImg = X.Img(backUrl);
+            var backImg = (XImg) X.Img(backUrl);
             backImg.Color = ShapeColor(shapeColor);
-            var iconImg = X.Img(iconUrl);
+            var iconImg = (XImg) X.Img(iconUrl);
             iconImg.Color = IconColor(icon);
             backImg.Add(iconImg);
             return backImg;
@@ -125,8 +125,8 @@ namespace ui.layout.windows.clans
             // instead, so they need the separate handler below.
             var backUrl = config.Map((c) => "clan.crest.back." + ShapeLetter((int)(c >> 32) & 0xFF) + ShapeBack((int)(c >> 24) & 0xFF) + ".normal");
             var iconUrl = config.Map((c) => "clan.crest.front.f" + Icon((int)(c >> 8) & 0xFF) + ".normal");
-            var backImg = X.Img(backUrl);
-            var iconImg = X.Img(iconUrl);
+            var backImg = (XImg) X.Img(backUrl);
+            var iconImg = (XImg) X.Img(iconUrl);
             config.OnChange((_, cc) =>
             {
                 backImg.Color = ShapeColor((int)(cc >> 16) & 0xFF);

@@ -58,44 +58,44 @@ namespace ui.layout.windows.clans
         {
             // The list starts as null and is then replaced with the result of Model.Make(), and
             // Repeat renders one row per entry.
-            var state = AVar<List<SearchResult>>.Of(null);
-            state.Set(Model.Model.Make());
+            var state = AVar<List<Model.SearchResult>>.Of(null);
+            state.Set(Model.Make());
 
-            return X.VDiv(U.Parent, U.Parent, null, 12, 12, 12, 12, padding: 12, pivot: Anchor.Middle)
+            return X.VDiv(U.Parent, U.Parent, null, 12, 12, 12, 12, padY: 12, alignment: Anchor.Middle)
                 [
-                    X.HDiv(padding: 12, predisp: Anchor.Middle)[
+                    X.HDiv(padX: 12, alignment: Anchor.Middle)[
                         X.Img(Prop<string>.Of("clan.icon.refresh")),
                         Txt.Accent(L.Wnd.Clan.Recommended)
                     ],
-                    X.ScrollBox(U.Parent, U.Parent, pivot: Anchor.MiddleTop)[
-                        X.VDiv(U.Parent, U.Content, padding: 12, pivot: Anchor.Middle)[
+                    X.ScrollBox(U.Parent, U.Parent, alignment: Anchor.MiddleTop)[
+                        X.VDiv(U.Parent, U.Content, padY: 12, alignment: Anchor.Middle)[
                             state.Repeat(b => Area.Light(U.Parent, U.Content)[
-                                X.HDiv(U.Parent, predisp: Anchor.Middle)[
-                                    X.Div(28, U.Content, pivot: Anchor.Middle)[
+                                X.HDiv(U.Parent, alignment: Anchor.Middle)[
+                                    X.Div(28, U.Content, alignment: Anchor.Middle)[
                                         Crest.Tiny(b.Crest)
                                     ],
                                     WinBlock.Spacer(8),
                                     X.Img(Prop<string>.Of("ui.marker.star")),
                                     WinBlock.Spacer(8),
-                                    X.Div(40, pivot: Anchor.Middle)[
+                                    X.Div(40, alignment: Anchor.Middle)[
                                         Txt.AccentLeft((L) b.Level)
                                     ],
-                                    X.Div(U.Parent, pivot: Anchor.Middle)[
+                                    X.Div(U.Parent, alignment: Anchor.Middle)[
                                         Txt.AccentLeftEllipsis(L.Fixed(b.Name))
                                     ],
                                     X.Img(Prop<string>.Of("clan.icon.member")),
                                     WinBlock.Spacer(8),
-                                    X.Div(100, pivot: Anchor.Middle)[
+                                    X.Div(100, alignment: Anchor.Middle)[
                                         Txt.AccentLeft(L.Fixed(b.Members + "/" + b.MaxMembers))
                                     ],
-                                    X.Div(28, pivot: Anchor.Middle)[
+                                    X.Div(28, alignment: Anchor.Middle)[
                                         X.Img(Prop<string>.Of("clan.icon.lock"), Prop<bool>.Of(!b.Open))
                                     ]
                                 ]
                             ])
                         ]
                     ],
-                    X.HDiv(padding: 12, predisp: Anchor.Middle)[
+                    X.HDiv(padX: 12, alignment: Anchor.Middle)[
                         Area.Light(U.Parent, U.Parent)[
                             Txt.Accent(L.OfTextUntranslated("_"))
                         ],
@@ -110,13 +110,13 @@ namespace ui.layout.windows.clans
             // check and the displayed cost.
             int needGold = state.GameState.LibSettings.AllianceCreateCost[0].Amount;
 
-            return X.VDiv(U.Parent, U.Parent, null, 12, 12, 12, 12, padding: 12, pivot: Anchor.Middle)[
+            return X.VDiv(U.Parent, U.Parent, null, 12, 12, 12, 12, padY: 12, alignment: Anchor.Middle)[
                 Btn.TextInput(U.Parent, 52, _clanName, CheckName, L.Wnd.Clan.Pick.Name),
-                X.HDiv(U.Parent, 270, padding: 12, predisp: Anchor.Middle)[
+                X.HDiv(U.Parent, 270, padX: 12, alignment: Anchor.Middle)[
                     Area.Light(U.Parent, U.Parent)[
-                        X.VDiv(null, U.Parent, null, 0, 0, -6, pivot: Anchor.Middle)[
+                        X.VDiv(null, U.Parent, null, 0, 0, -6, alignment: Anchor.Middle)[
                             Txt.Accent(L.Wnd.Clan.Banner),
-                            X.Div(null, U.Parent, pivot: Anchor.Middle)[
+                            X.Div(null, U.Parent, alignment: Anchor.Middle)[
                                 Crest.Editable(_clanCrest)
                             ],
                             Btn.Green(L.Btn.Change, Prop<bool>.True, () => Push(CrestEditor()), 164)
@@ -126,18 +126,18 @@ namespace ui.layout.windows.clans
                         X.VDiv(null, U.Parent)[
                             Txt.Accent(L.Wnd.Clan.Requirements.Short),
                             WinBlock.FillSpacer(),
-                            X.HDiv(164, padding: 12, predisp: Anchor.Middle)[
+                            X.HDiv(164, padX: 12, alignment: Anchor.Middle)[
                                 Txt.AccentLeft(L.Wnd.Clan.Open, U.Parent),
-                                X.BtnSliced("ui.area.light", onClick: () => _open.Set(!_open.Get()),
-                                    width: 28, height: 28, predisp: Anchor.Middle)[
+                                X.BtnSliced("ui.area.light", handler: () => _open.Set(!_open.Get()),
+                                    width: 28, height: 28, alignment: Anchor.Middle)[
                                     X.Img(Prop<string>.Of("mission.marker.check"), _open)
                                 ]
                             ],
                             WinBlock.Spacer(12),
-                            X.HDiv(164, padding: 12, predisp: Anchor.Middle)[
+                            X.HDiv(164, padX: 12, alignment: Anchor.Middle)[
                                 X.Img(Prop<string>.Of("res.playerlevel.tiny")),
                                 Txt.AccentLeft(_minLevel.CastToT(), U.Parent),
-                                X.Btn("clan.icon.edit", onClick: EditMinLevel)
+                                X.Btn("clan.icon.edit", handler: EditMinLevel)
                             ],
                             WinBlock.FillSpacer()
                         ]
@@ -252,7 +252,7 @@ namespace ui.layout.windows.clans
         /// </summary>
         static XObj ColorBtn(Color32 color, int ix, AVar<int> selector, bool locked)
         {
-            var area = X.ImgSliced("ui.shade.white100", width: 56, height: 56, color: -1);
+            var area = X.ImgSliced("ui.shade.white100", width: 56, height: 56);
             ((XImg) area).Color = color;
 
             if (locked)
@@ -263,7 +263,7 @@ namespace ui.layout.windows.clans
                 ];
             }
 
-            return X.Btn("ui.frame.small2", onClick: () => selector.Set(ix), padding: 2)[
+            return X.Btn("ui.frame.small2", handler: () => selector.Set(ix), padL: 2, padR: 2, padT: 2, padB: 2)[
                 area,
                 X.ImgFixed("mission.marker.check", selector.Map(v => v == ix))
             ];
@@ -274,7 +274,7 @@ namespace ui.layout.windows.clans
         /// </summary>
         static XObj IconBtn(Prop<string> assetKey, int ix, AVar<int> selector, bool locked)
         {
-            var area = X.ImgSliced(assetKey, color: -1);
+            var area = X.ImgSliced(assetKey);
             
             if (locked)
             {
@@ -284,7 +284,7 @@ namespace ui.layout.windows.clans
                 ];
             }
 
-            return X.Btn("ui.frame.small2", onClick: () => selector.Set(ix), padding: 2)[
+            return X.Btn("ui.frame.small2", handler: () => selector.Set(ix), padL: 2, padR: 2, padT: 2, padB: 2)[
                 area,
                 X.ImgFixed("mission.marker.check", selector.Map(v => v == ix))
             ];
@@ -323,8 +323,8 @@ namespace ui.layout.windows.clans
             var config = AFunc<long>.Of(bgSha, icnCl, icnPa, bgClr, bgPtn,
                 (bc, bs, bp, ic, ish) => (((((long) bs << 8) | bp) << 8 | bc) << 8 | ish) << 8 | ic);
             
-            return X.HDiv(U.Parent, U.Parent, null, 12, 12, 12, 12, padding: 12, predisp: Anchor.Middle)[
-                X.VDiv(null, U.Parent, padding: 12, pivot: Anchor.MiddleTop)[
+            return X.HDiv(U.Parent, U.Parent, null, 12, 12, 12, 12, padX: 12, alignment: Anchor.Middle)[
+                X.VDiv(null, U.Parent, padY: 12, alignment: Anchor.MiddleTop)[
                     Crest.Editable(config),
                     Btn.Green(L.Btn.Clan.Done, Prop<bool>.True, () =>
                     {
@@ -335,10 +335,10 @@ namespace ui.layout.windows.clans
                     }, 164),
                     Btn.AlwaysBlue(L.Btn.Clan.Cancel, Pop, 164)
                 ],
-                X.VDiv(U.Parent, U.Parent, pivot: Anchor.LeftTop)[
+                X.VDiv(U.Parent, U.Parent, alignment: Anchor.LeftTop)[
                     Txt.Accent(L.Wnd.Clan.Editor.Shape), WinBlock.Spacer(8),
                     Area.Light(U.Parent, U.Content)[
-                        X.HDiv(U.Parent, U.Content, padding: 12, predisp: Anchor.LeftMiddle)[
+                        X.HDiv(U.Parent, U.Content, padX: 12, alignment: Anchor.LeftMiddle)[
                             IconBtn("clan.crest.shape.a", 0, icnCl, false),
                             IconBtn("clan.crest.shape.b", 1, icnCl, false),
                             IconBtn("clan.crest.shape.c", 2, icnCl, false),
@@ -347,7 +347,7 @@ namespace ui.layout.windows.clans
                     ], WinBlock.Spacer(8),
                     Txt.Accent(L.Wnd.Clan.Editor.Pattern), WinBlock.Spacer(8),
                     Area.Light(U.Parent, U.Content)[
-                        X.HDiv(U.Parent, U.Content, padding: 12, predisp: Anchor.LeftMiddle)[
+                        X.HDiv(U.Parent, U.Content, padX: 12, alignment: Anchor.LeftMiddle)[
                             IconBtn(icnCl.Map(s => $"clan.crest.back.{shapeLetters[s]}1.small"), 0, icnPa, false),
                             IconBtn(icnCl.Map(s => $"clan.crest.back.{shapeLetters[s]}2.small"), 1, icnPa, false),
                             IconBtn(icnCl.Map(s => $"clan.crest.back.{shapeLetters[s]}3.small"), 2, icnPa, false),
@@ -356,7 +356,7 @@ namespace ui.layout.windows.clans
                     ], WinBlock.Spacer(12),
                     Area.Light(U.Parent, U.Content)[
                         X.ScrollBox(U.Parent, U.Content, Anchor.LeftMiddle)[
-                            X.HDiv(U.Content, U.Content, padding: 12, predisp: Anchor.Middle)[
+                            X.HDiv(U.Content, U.Content, padX: 12, alignment: Anchor.Middle)[
                                 ColorBtn(Crest.ShapeColors[0], 0, bgSha, false),
                                 ColorBtn(Crest.ShapeColors[1], 1, bgSha, false),
                                 ColorBtn(Crest.ShapeColors[2], 2, bgSha, false),
@@ -369,7 +369,7 @@ namespace ui.layout.windows.clans
                     Txt.Accent(L.Wnd.Clan.Editor.Icon), WinBlock.Spacer(8),
                     Area.Light(U.Parent, U.Content)[
                         X.ScrollBox(U.Parent, U.Content, Anchor.LeftMiddle)[
-                            X.HDiv(U.Content, U.Content, padding: 12, predisp: Anchor.LeftMiddle)[
+                            X.HDiv(U.Content, U.Content, padX: 12, alignment: Anchor.LeftMiddle)[
                                 IconBtn("clan.crest.front.f1.small", 0, bgPtn, false),
                                 IconBtn("clan.crest.front.f2.small", 1, bgPtn, false),
                                 IconBtn("clan.crest.front.f3.small", 2, bgPtn, false),
@@ -383,7 +383,7 @@ namespace ui.layout.windows.clans
                     ], WinBlock.Spacer(12),
                     Area.Light(U.Parent, U.Content)[
                         X.ScrollBox(U.Parent, U.Content, Anchor.LeftMiddle)[
-                            X.HDiv(U.Content, U.Content, padding: 12, predisp: Anchor.Middle)[
+                            X.HDiv(U.Content, U.Content, padX: 12, alignment: Anchor.Middle)[
                                 ColorBtn(Crest.IconColors[0], 0, bgClr, false),
                                 ColorBtn(Crest.IconColors[1], 1, bgClr, false),
                                 ColorBtn(Crest.IconColors[2], 2, bgClr, false),

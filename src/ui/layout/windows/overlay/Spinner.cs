@@ -19,9 +19,9 @@ namespace ui.layout.windows.overlay {
       // anything underneath while the spinner shows.
       Root = X.BtnSliced("ui.shade.black50",
                   () => { },
-                  parent: U.Parent, content: U.Parent, z: 100000)[
-        _wheel = X.Img("ui.spinner"),
-        X.DivFixed(height: 62, alpha: 0.6)[
+                  width: U.Parent, height: U.Parent, z: 100000)[
+        _wheel = (XImg) X.Img("ui.spinner"),
+        X.DivFixed(height: 62, opacity: 0.6)[
           Txt.SpinnerText(L.Spinner.Wait)
         ]
       ];

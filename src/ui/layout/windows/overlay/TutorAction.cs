@@ -57,11 +57,11 @@ namespace ui.layout.windows.overlay {
     }
 
     private void MakeDialogue(string npcKey, string textKey, double y, bool complete) {
-      _dialogue = X.HDivFixed(height: 12, content: U.Content, hAnchor: Anchor.Middle, width: 12, padding: 12, x: 0, y: y, z:100001)[ 
+      _dialogue = X.HDivFixed(U.Parent, U.Content, null, 12, 12, 12, 12, 12, Anchor.Middle, 0, y, 100001)[ 
         X.Img("ui.frame.metal")[
           X.Img(npcKey)
         ],
-        X.BtnSliced("ui.area.bubble", onClick: () => {
+        X.BtnSliced("ui.area.bubble", handler: () => {
           if (complete) {
             Complete();
           } else {
@@ -70,8 +70,8 @@ namespace ui.layout.windows.overlay {
             _dialogue.Destroy();
             _dialogue = null;
           }
-        }, parent: U.Parent, content: U.Content)[
-          X.VDiv(height: 24, parent: U.Parent, padding: 12)[
+        }, width: U.Parent, height: U.Content)[
+          X.VDiv(U.Parent, null, null, 24, 12, 12, 12, 12)[
             Txt.AccentMultiline(L.OfKey(textKey), U.Default, U.Parent),
             WinBlock.Spacer(8),
             Txt.Normal(L.Coregame.Click.To.Continue)
