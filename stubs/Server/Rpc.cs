@@ -42,6 +42,14 @@ namespace GameServer
         }
 
         /// <summary>
+        /// The record of a registered player, for a test to read or set.
+        /// </summary>
+        public Player Player(string userId)
+        {
+            return _players[userId];
+        }
+
+        /// <summary>
         /// The update-required refusal for a client older than the minimum version, else null.
         /// </summary>
         public JsonObject TooOld(string version)

@@ -28,6 +28,8 @@ namespace GameServer
 
         public string BaseUrl { get; }
 
+        public Rpc Rpc => _rpc;
+
         public void Start()
         {
             _listener.Start();

@@ -1,0 +1,87 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using Stubs;
+using system.storage;
+using ui.x;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The game run as the example runs it: the server stand-in on a free port of this machine
+    /// (the settings point at it), a persistent folder of its own, GameScene in a fresh scene, and
+    /// the example's commands.
+    /// </summary>
+    public sealed class Play : IDisposable
+    {
+        private static readonly string Settings = Path.Combine(AppContext.BaseDirectory, "Resources", "settings.json");
+
+        public readonly GameServer.Server Server;
+        public readonly string DataPath;
+
+        public Play(string minVersion = "0", bool serverUp = true)
+        {
+            DataPath = Directory.CreateTempSubdirectory("game").FullName;
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var port = ((IPEndPoint) listener.LocalEndpoint).Port;
+            listener.Stop();
+            File.WriteAllText(Settings, "{\"serverUrl\": \"http://127.0.0.1:" + port + "\"}");
+            if (serverUp)
+            {
+                Server = new GameServer.Server(port, Path.Combine(AppContext.BaseDirectory, "assets"), minVersion);
+                Server.Start();
+            }
+            Restart();
+        }
+
+        /// <summary>
+        /// The game started again on the same device: the same persistent folder and server.
+        /// </summary>
+        public void Restart()
+        {
+            Host.Reset();
+            UiRoot.ResetInstance();
+            Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", DataPath);
+            LocalStorage.Reload();
+            Example.Program.Scene();
+        }
+
+        /// <summary>
+        /// The server's record of this device's player, for a test to read or set.
+        /// </summary>
+        public GameServer.Player Player => Server.Rpc.Player(LocalStorage.UserId);
+
+        /// <summary>
+        /// One command of the example, e.g. "tap ui.nav.team"; answers what the example prints.
+        /// </summary>
+        public string Run(string line)
+        {
+            var words = line.Split(' ', 2);
+            return Example.Program.Run(words[0], words.Length > 1 ? words[1] : "");
+        }
+
+        /// <summary>
+        /// Runs frames until the text or sprite key is on screen, and fails when it never is.
+        /// </summary>
+        public void Until(string text, int frames = 3000)
+        {
+            Assert.StartsWith("ok", Run("until " + text + " " + frames));
+        }
+
+        public void Tap(string text)
+        {
+            Assert.StartsWith("tapped", Run("tap " + text));
+            Host.Frames(2);
+        }
+
+        public string Dump => Host.Dump();
+
+        public void Dispose()
+        {
+            Server?.Stop();
+        }
+    }
+}

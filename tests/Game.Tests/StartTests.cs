@@ -1,0 +1,34 @@
+using System.IO;
+using System.Linq;
+using Stubs;
+using state;
+using system.storage;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// Start-up from GameScene against the server stand-in.
+    /// </summary>
+    [Collection("Game")]
+    public class StartTests
+    {
+        [Fact]
+        public void J01_NewPlayerDownloadsRegistersAndPlaysTheFirstBattle()
+        {
+            using (var play = new Play())
+            {
+                play.Run("frames 1");
+                Assert.Contains("splash.screen", play.Dump);
+                play.Until("coregame.player.hat");
+
+                Assert.True(File.Exists(Path.Combine(play.DataPath, "assets", "lib", "lib.json")));
+                Assert.True(File.Exists(Path.Combine(play.DataPath, "assets", "packs", "ui.json")));
+                Assert.NotEqual("0", LocalStorage.UserId);
+                Assert.True(GameState.LibInit);
+                Assert.Equal(1.0, system.init.GameInit.Instance.Progress.Progress.Get(), 6);
+                Assert.Contains("coregame.player.hat", play.Dump);
+            }
+        }
+    }
+}
