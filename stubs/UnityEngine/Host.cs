@@ -48,8 +48,9 @@ namespace Stubs
         public static string LastOpenedUrl => Runtime.LastOpenedUrl;
 
         /// <summary>
-        /// Forgets every GameObject, behaviour and coroutine, held keys, the keyboard, the clock,
-        /// the screen size, cached PlayerPrefs, AppMetrica's records and the last opened URL.
+        /// Loads the scene anew: forgets every GameObject and behaviour (but those kept by
+        /// DontDestroyOnLoad), every coroutine, held keys, the keyboard, the clock, the screen
+        /// size, cached PlayerPrefs, AppMetrica's records and the last opened URL.
         /// </summary>
         public static void Reset()
         {

@@ -15,8 +15,12 @@ namespace UnityEngine
             Runtime.Destroy(obj);
         }
 
+        /// <summary>
+        /// The object outlives the scene: Host.Reset, which loads the scene anew, keeps it.
+        /// </summary>
         public static void DontDestroyOnLoad(Object target)
         {
+            ((target as Component)?.gameObject ?? target as GameObject).Persistent = true;
         }
 
         public override string ToString()
@@ -77,6 +81,8 @@ namespace UnityEngine
             }
             return default(T);
         }
+
+        internal bool Persistent;
 
         private void Attach(Component component)
         {

@@ -27,16 +27,16 @@ namespace Stubs
 
         public static void Reset()
         {
-            foreach (var gameObject in GameObjects)
+            foreach (var gameObject in GameObjects.Where(g => !g.Persistent))
             {
                 gameObject.Destroyed = true;
             }
-            foreach (var behaviour in Behaviours)
+            foreach (var behaviour in Behaviours.Where(b => !b.gameObject.Persistent))
             {
                 behaviour.Destroyed = true;
             }
-            GameObjects.Clear();
-            Behaviours.Clear();
+            GameObjects.RemoveAll(g => !g.Persistent);
+            Behaviours.RemoveAll(b => !b.gameObject.Persistent);
             Coroutines.Clear();
             HeldKeys.Clear();
             FrameCount = 0;

@@ -30,5 +30,20 @@ namespace Game.Tests
                 Assert.Contains("coregame.player.hat", play.Dump);
             }
         }
+
+        [Fact]
+        public void AnIndexNameLeavingTheAssetsFolderStopsStartUp()
+        {
+            using (var play = new Play())
+            {
+                File.WriteAllText(Path.Combine(play.DataPath, "disable_indexer"), "");
+                File.WriteAllText(Path.Combine(play.DataPath, "asset.index.json"),
+                    "{\"files\":[{\"name\":\"../outside.json\",\"hash\":\"0\",\"size\":1,\"remoteRelativePath\":\"lib/lib.json\"}]}");
+                play.Until("Try again");
+
+                Assert.Equal(system.init.GameInit.ErrorStateType.SomethingWentWrong, system.init.GameInit.Instance.ErrorState);
+                Assert.False(File.Exists(Path.Combine(play.DataPath, "outside.json")));
+            }
+        }
     }
 }
