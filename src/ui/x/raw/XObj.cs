@@ -214,7 +214,8 @@ namespace ui.x.raw
 
         /// <summary>
         /// Only marks the subtree as destroyed. The Unity objects are released and the nodes are
-        /// unlinked from their parents on the next UpdateVisibility pass.
+        /// unlinked from their parents on the next UpdateVisibility pass; children already
+        /// destroyed and waiting for that pass are passed over.
         /// </summary>
         public void Destroy()
         {
@@ -234,13 +235,15 @@ namespace ui.x.raw
             for (int i = 0; i < _blockChildren.Count; ++i)
             {
                 var child = _blockChildren[i];
-                child.Destroy();
+                if (!child._mDestroyed)
+                    child.Destroy();
             }
 
             for (int i = 0; i < _fixedChildren.Count; ++i)
             {
                 var child = _fixedChildren[i];
-                child.Destroy();
+                if (!child._mDestroyed)
+                    child.Destroy();
             }
         }
 
