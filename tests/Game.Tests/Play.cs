@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using Stubs;
 using system.storage;
 using ui.x;
@@ -44,6 +45,10 @@ namespace Game.Tests
         {
             Host.Reset();
             UiRoot.ResetInstance();
+            // As in a new process, nothing of the last scene ticks on (a battle left unfinished
+            // would go on reading the keys and the stick).
+            typeof(ui.scene.Ticker).GetField("OnTick", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+            ui.layout.core.TestJostick.Stop();
             Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", DataPath);
             LocalStorage.Reload();
             Example.Program.Scene();

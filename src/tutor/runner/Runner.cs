@@ -8,9 +8,9 @@ using ui.managers;
 namespace tutor.runner
 {
     /// <summary>
-    /// Plays a scenario's steps one after another over a shade: each step waits until the button
-    /// it points at is on screen, then TutorAction shows it, and Ready goes on to the next step.
-    /// At the end the shade goes and the scenario is marked as played.
+    /// Plays a scenario's steps one after another: each step waits until the button it points at
+    /// is on screen, then TutorAction shows it over a shade, and Ready lifts the shade and goes on
+    /// to the next step. At the end the scenario is marked as played.
     /// </summary>
     public static class Runner
     {
@@ -25,16 +25,18 @@ namespace tutor.runner
             }
             _item = item;
             _step = -1;
-            MOverlay.Shade();
             Ready();
         }
 
         public static void Ready()
         {
+            if (_step >= 0)
+            {
+                MOverlay.Unshade();
+            }
             _step++;
             if (_step == _item.Steps.Count)
             {
-                MOverlay.Unshade();
                 TutorItemManager.MarkCompleted(_item);
                 _item = null;
                 return;
@@ -49,6 +51,7 @@ namespace tutor.runner
                     return;
                 }
                 ui.scene.Ticker.OnTick -= wait;
+                MOverlay.Shade();
                 new TutorAction(action).Execute();
             };
             ui.scene.Ticker.OnTick += wait;

@@ -5,7 +5,8 @@ namespace tutor.tag
 {
     /// <summary>
     /// Buttons registered under a tag, so the tutorial can find the button it points at. A button
-    /// is tagged before it is shown and registers itself when its components are made.
+    /// is tagged before it is shown, registers itself when its components are made and leaves when
+    /// they are released.
     /// </summary>
     public static class TagStorage
     {

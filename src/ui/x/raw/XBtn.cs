@@ -82,6 +82,18 @@ namespace ui.x.raw
             }
         }
 
+        /// <summary>
+        /// A button leaving the screen gives up its tag, unless a newer button has taken it.
+        /// </summary>
+        protected override void OnDestroy()
+        {
+            base.OnDestroy();
+            if (_tag != null && tutor.tag.TagStorage.Find(_tag) == this)
+            {
+                tutor.tag.TagStorage.Destroy(_tag);
+            }
+        }
+
         protected override bool RaycastTarget()
         {
             return true;
