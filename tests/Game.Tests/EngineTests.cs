@@ -162,6 +162,12 @@ namespace Game.Tests
             Assert.Equal(new[] {"Hide 5", "AllowComplete", "Wait"}, Play("right", "right", "right").TakeLast(3));
             Assert.Equal(new[] {"Story tutor.1.3", "Effect CompleteArrow 3,0", "Wait"}, Play("left").TakeLast(3));
             Assert.Equal(new[] {"Scenario 1", "Effect EffectEndMission 3,0"}, Play("complete"));
+
+            // Once played, the mission is a plain battle that reports its result.
+            tutor.TutorItemManager.MarkCompleted(state.GameState.TutorialItems.Find(t => t.Id == 1));
+            _renderer.Calls.Clear();
+            Start(5);
+            Assert.DoesNotContain(_renderer.Calls, c => c.StartsWith("Story"));
         }
     }
 }

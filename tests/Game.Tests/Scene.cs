@@ -20,12 +20,14 @@ namespace Game.Tests
     }
 
     /// <summary>
-    /// A fresh engine with a main camera, as the scene Unity loads has.
+    /// A fresh engine on a device of its own, with a main camera, as the scene Unity loads has.
     /// </summary>
     public static class Scene
     {
         public static void New()
         {
+            System.Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", System.IO.Directory.CreateTempSubdirectory("scene").FullName);
+            system.storage.LocalStorage.Reload();
             Host.Reset();
             UiRoot.ResetInstance();
             var camera = new GameObject("Camera");

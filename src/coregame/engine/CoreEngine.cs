@@ -94,7 +94,7 @@ namespace coregame.engine
 
             Entries = config["goals"].Children.Select(g => new MissionEntry(new MissionGoal(g))).ToList();
             _tutorial = GameState.TutorialItems
-                .FirstOrDefault(t => t.Trigger == TutorialTrigger.Start && t.MissionId == missionId);
+                .FirstOrDefault(t => t.Trigger == TutorialTrigger.Start && t.MissionId == missionId && !tutor.TutorItemManager.IsCompleted(t));
             _tutorSteps = _tutorial == null
                 ? new List<TutorialItemActionsCoregame>()
                 : _tutorial.Steps.OfType<TutorialItemActionsCoregame>().ToList();
