@@ -1,4 +1,5 @@
 using System.Linq;
+using library.item.libraryItem.skillData.skillData;
 using state;
 using state.assetkey;
 using state.checker;
@@ -160,9 +161,13 @@ namespace ui.layout.windows {
     }
 
     private static XObj SkillRow(SSkill skill) {
+      // A battle skill sells its charges.
+      var charges = X.Btn("coregame.ability.plus", () => MWindow.BuySkill(skill.TypeId, amount => { }),
+        skill.LibItem.SkillData is SkillDataActive);
       return Area.Light()[
         X.HDiv(U.Parent, null, null, 12, 12, 12, 12, 8, Anchor.LeftMiddle)[
           SkillFrame.Normal(skill, () => MWindow.SkillInfo(skill)),
+          charges,
           X.VDiv(U.Parent, null, null, 0, 0, 0, 0, 4)[
             Txt.AccentLeft(skill.Name()),
             X.HDiv(U.Parent, null, null, 0, 0, 0, 0, 12, Anchor.LeftMiddle)[
@@ -200,8 +205,10 @@ namespace ui.layout.windows {
           Btn.LawkaBtn(price.Amount, GameState.OfTypeId(price.TypeId).AssetKey(AssetSize.Tiny), () => {
             if (CostChecker.CheckOk(item.LibItem.Price)) {
               RpcLock.BuyInLawka(item.LibItem);
-            } else {
+            } else if (price.TypeId == 2) {
               MWindow.NoRubies();
+            } else {
+              MWindow.MissingForCollection(new state.reject.RejectEntry(GameState.OfTypeId(price.TypeId), price.Amount), false);
             }
           }, 160)
         ]

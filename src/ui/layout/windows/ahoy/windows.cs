@@ -101,9 +101,7 @@ namespace ui.layout.windows.ahoy {
     }
 
     protected override void ShareAction() {
-      // Posts the collection-upgrade share, the same as the collection level-up popup, rather than
-      // the hero-level share.
-      system.fb.Share.Posting.CollectionUpgraded(GetType().Name);
+      system.fb.Share.Posting.HeroMastery(GetType().Name);
     }
   }
   
