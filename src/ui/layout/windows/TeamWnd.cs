@@ -203,12 +203,8 @@ namespace ui.layout.windows {
           Txt.AccentLeft(item.Name()),
           Txt.Accent((L) item.LibItem.ResultReward.Amount),
           Btn.LawkaBtn(price.Amount, GameState.OfTypeId(price.TypeId).AssetKey(AssetSize.Tiny), () => {
-            if (CostChecker.CheckOk(item.LibItem.Price)) {
+            if (!lawka.Refusal.Of(item.LibItem.Price)) {
               RpcLock.BuyInLawka(item.LibItem);
-            } else if (price.TypeId == 2) {
-              MWindow.NoRubies();
-            } else {
-              MWindow.MissingForCollection(new state.reject.RejectEntry(GameState.OfTypeId(price.TypeId), price.Amount), false);
             }
           }, 160)
         ]

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using library.root;
 using state;
 using state.assetkey;
-using state.checker;
-using state.reject;
 using system.localization;
 using ui.layout.windows.basic;
 using ui.managers;
@@ -56,15 +54,7 @@ namespace ui.layout.windows.lawka {
 
     private void Buy() {
       var price = GameState.LibSettings.FoodPrice;
-      var reject = RejectEntry.GetMainReject(CostChecker.AsValue(new List<CostItem> {
-        new CostItem(price.TypeId, price.Amount * _amount.Get())
-      }));
-      if (reject != null) {
-        if (reject.Item.TypeId == 2) {
-          MWindow.NoRubies();
-        } else {
-          MWindow.MissingForCollection(reject, false);
-        }
+      if (Refusal.Of(new List<CostItem> {new CostItem(price.TypeId, price.Amount * _amount.Get())})) {
         return;
       }
       RpcLock.BuyFood(_amount.Get());

@@ -4,9 +4,7 @@ using library.item.libraryItem;
 using library.item.libraryItem.skillData.skillData;
 using state;
 using state.assetkey;
-using state.checker;
 using state.items;
-using state.reject;
 using system.localization;
 using ui.layout.resource;
 using ui.layout.windows.basic;
@@ -66,13 +64,7 @@ namespace ui.layout.windows.lawka {
     }
 
     private void Buy() {
-      var reject = RejectEntry.GetMainReject(CostChecker.AsValue(_shopItem.Price));
-      if (reject != null) {
-        if (reject.Item.TypeId == 2) {
-          MWindow.NoRubies();
-        } else {
-          MWindow.MissingForCollection(reject, false);
-        }
+      if (Refusal.Of(_shopItem.Price)) {
         return;
       }
       RpcLock.BuyInLawka(_shopItem);
