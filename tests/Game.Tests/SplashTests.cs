@@ -43,7 +43,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J01_SplashShowsProgressAndTheStageMessage()
+        public void SplashShowsProgressAndTheStageMessage()
         {
             var progress = new AVar<double>(0.25);
             var message = new AVar<L>(L.Loader.Indexer);
