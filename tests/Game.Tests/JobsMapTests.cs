@@ -24,13 +24,11 @@ namespace Game.Tests
         private static Play Veteran(params int[] items)
         {
             var play = new Play();
-            play.Until("coregame.player.hat");
-            play.Player[7] = 1;
-            play.Player[29] = 1;
-            for (var i = 0; i < items.Length; i += 2)
-                play.Player[items[i]] = items[i + 1];
-            play.Restart();
-            play.Until("ui.nav.map");
+            play.Village(player =>
+            {
+                for (var i = 0; i < items.Length; i += 2)
+                    player[items[i]] = items[i + 1];
+            });
             return play;
         }
 

@@ -15,21 +15,6 @@ namespace Game.Tests
     [Collection("Game")]
     public class JobsVillageTests
     {
-        /// <summary>
-        /// A registered player past the tutorial (mission 7 done, building 29 built), started
-        /// again on the same device: the village opens.
-        /// </summary>
-        private static void Village(Play play, Action<GameServer.Player> setUp = null)
-        {
-            play.Until("coregame.player.hat");
-            play.Player[7] = 1;
-            play.Player[29] = 1;
-            setUp?.Invoke(play.Player);
-            play.Restart();
-            play.Until("ui.nav.team");
-            play.Run("frames 5");
-        }
-
         private static Host.Element Shown(string text)
         {
             return Host.Elements().Last(e => e.Text == text);
@@ -44,7 +29,7 @@ namespace Game.Tests
                 var userId = LocalStorage.UserId;
                 var files = Directory.GetFiles(play.DataPath, "*.json", SearchOption.AllDirectories)
                     .Where(f => !f.EndsWith("PlayerPrefs.json")).ToDictionary(f => f, File.GetLastWriteTimeUtc);
-                Village(play);
+                play.Village();
 
                 Assert.Equal(userId, LocalStorage.UserId);
                 Assert.All(files, f => Assert.Equal(f.Value, File.GetLastWriteTimeUtc(f.Key)));
@@ -114,7 +99,7 @@ namespace Game.Tests
         {
             using (var play = new Play())
             {
-                Village(play);
+                play.Village();
                 var buildings = Host.Elements().Where(e => e.IsButton && e.Text.StartsWith("village.col.")).ToList();
                 Assert.Equal(new[] {"village.col._12._0.large", "village.col._27._0.large", "village.col._29._1.large", "village.col._31._0.large"},
                     buildings.Select(b => b.Text).OrderBy(t => t));
@@ -140,7 +125,7 @@ namespace Game.Tests
         {
             using (var play = new Play())
             {
-                Village(play);
+                play.Village();
                 play.Tap("village.col._12._0.large");
                 Assert.Contains("\"+5 attack\"", play.Dump);
                 play.Tap("Upgrade");
@@ -159,7 +144,7 @@ namespace Game.Tests
         {
             using (var play = new Play())
             {
-                Village(play, player => player[3] = 40);
+                play.Village(player => player[3] = 40);
                 play.Tap("village.col._12._0.large");
                 play.Tap("Upgrade");
 
@@ -174,7 +159,7 @@ namespace Game.Tests
         {
             using (var play = new Play())
             {
-                Village(play);
+                play.Village();
                 Assert.Contains("ui.marker.exclaim 572,1720", play.Dump);
                 foreach (var (button, shows) in new[]
                          {
@@ -196,7 +181,7 @@ namespace Game.Tests
         {
             using (var play = new Play())
             {
-                Village(play);
+                play.Village();
                 play.Player[3] = 0;
                 play.Tap("village.col._12._0.large");
                 play.Run("tap Upgrade");

@@ -24,15 +24,12 @@ namespace Game.Tests
         private static Play Village(Action<GameServer.Player> setUp = null)
         {
             var play = new Play();
-            play.Until("coregame.player.hat");
-            play.Player[7] = 1;
-            play.Player[29] = 1;
-            for (var quest = 90; quest <= 101; quest++)
-                play.Player[quest] = 0;
-            setUp?.Invoke(play.Player);
-            play.Restart();
-            play.Until("ui.nav.team");
-            play.Run("frames 5");
+            play.Village(player =>
+            {
+                for (var quest = 90; quest <= 101; quest++)
+                    player[quest] = 0;
+                setUp?.Invoke(player);
+            });
             return play;
         }
 

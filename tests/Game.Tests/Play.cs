@@ -55,6 +55,21 @@ namespace Game.Tests
         }
 
         /// <summary>
+        /// Plays on until the first battle, then makes the player one past the tutorial (mission 7
+        /// done, building 29 built), sets what setUp sets, and starts again: the village opens.
+        /// </summary>
+        public void Village(Action<GameServer.Player> setUp = null)
+        {
+            Until("coregame.player.hat");
+            Player[7] = 1;
+            Player[29] = 1;
+            setUp?.Invoke(Player);
+            Restart();
+            Until("ui.nav.team");
+            Run("frames 5");
+        }
+
+        /// <summary>
         /// The server's record of this device's player, for a test to read or set.
         /// </summary>
         public GameServer.Player Player => Server.Rpc.Player(LocalStorage.UserId);
