@@ -17,6 +17,13 @@ namespace GameServer
         public readonly Dictionary<int, DateTime> SlotRefill = new Dictionary<int, DateTime>();
         public readonly Dictionary<int, int> SlotDifficulty = new Dictionary<int, int>();
 
+        /// <summary>
+        /// A player read back from the record file.
+        /// </summary>
+        public Player()
+        {
+        }
+
         public Player(JsonNode start, string secret)
         {
             Secret = secret;

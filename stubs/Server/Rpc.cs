@@ -1,11 +1,14 @@
 // Stand-in for the game server's RPC calls: each does the obvious thing from lib.json (pay the
 // cost, raise the level, add the reward, mark the quest or mission done) on the player's record,
 // and answers {"result": ..., "userInfo": {...}}, or {"error": {"code", "message"}} when refused.
+// Given a record file, it reads its players and clans from it and writes them back after each call.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Text.Json;
 using System.Text.Json.Nodes;
+using System.Text.Json.Serialization;
 
 namespace GameServer
 {
@@ -22,18 +25,29 @@ namespace GameServer
         }
 
         private static readonly string Data = Path.Combine(AppContext.BaseDirectory, "data");
+        private static readonly JsonSerializerOptions Fields = new JsonSerializerOptions
+            {IncludeFields = true, PreferredObjectCreationHandling = JsonObjectCreationHandling.Populate};
 
         private readonly Version _minVersion;
         private readonly JsonNode _settings;
         private readonly Dictionary<int, JsonNode> _lib = new Dictionary<int, JsonNode>();
-        private readonly Dictionary<string, Player> _players = new Dictionary<string, Player>();
+        private readonly string _record;
+        private Dictionary<string, Player> _players = new Dictionary<string, Player>();
         private readonly Dictionary<int, int> _attempts = new Dictionary<int, int>();
-        private readonly Dictionary<string, int> _clans = new Dictionary<string, int>();
+        private Dictionary<string, int> _clans = new Dictionary<string, int>();
         private readonly Random _random = new Random();
         private int _nextId;
 
-        public Rpc(string libPath, string minVersion)
+        public Rpc(string libPath, string minVersion, string record = null)
         {
+            _record = record;
+            if (record != null && File.Exists(record))
+            {
+                var saved = JsonNode.Parse(File.ReadAllText(record));
+                _players = saved["players"].Deserialize<Dictionary<string, Player>>(Fields);
+                _clans = saved["clans"].Deserialize<Dictionary<string, int>>(Fields);
+                _nextId = (int) saved["nextId"];
+            }
             _minVersion = Version.Parse(minVersion.Contains('.') ? minVersion : minVersion + ".0");
             var lib = JsonNode.Parse(File.ReadAllText(libPath));
             _settings = lib["settings"];
@@ -67,7 +81,7 @@ namespace GameServer
                 try
                 {
                     if (name == "Registration")
-                        return Register();
+                        return Saved(Register());
                     if (!_players.TryGetValue((string) args["userId"] ?? "", out var player) || player.Secret != (string) args["secret"])
                         throw new Refused(401, "unknown player");
                     var result = Do(name, args, player);
@@ -75,7 +89,7 @@ namespace GameServer
                     var answer = new JsonObject {["result"] = result, ["userInfo"] = player.UserInfo()};
                     if (name == "Auth" && player.ClanId >= 0)
                         answer["alliance"] = player.ClanId;
-                    return answer;
+                    return Saved(answer);
                 }
                 catch (Refused e)
                 {
@@ -169,6 +183,13 @@ namespace GameServer
                 default:
                     throw new Refused(404, "no such call: " + name);
             }
+        }
+
+        private JsonObject Saved(JsonObject answer)
+        {
+            if (_record != null)
+                File.WriteAllText(_record, JsonSerializer.Serialize(new {players = _players, clans = _clans, nextId = _nextId}, Fields));
+            return answer;
         }
 
         private JsonObject Register()

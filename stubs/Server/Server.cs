@@ -1,5 +1,6 @@
 // Stand-in for the game server's front: an HttpListener on 127.0.0.1 that answers GET /indexer,
-// GET /assets/asset.index.json (computed from the assets folder), GET /assets/<file>, and
+// GET /assets/asset.index.json (computed from the assets folder; /indexer hands out its address with
+// the index's hash, so a changed index is fetched again), GET /assets/<file>, and
 // POST /rpc/<Name> (see Rpc.cs).
 using System;
 using System.IO;
@@ -18,12 +19,12 @@ namespace GameServer
         private readonly string _assets;
         private readonly Rpc _rpc;
 
-        public Server(int port, string assets, string minVersion)
+        public Server(int port, string assets, string minVersion, string record = null)
         {
             _assets = Path.GetFullPath(assets);
             BaseUrl = "http://127.0.0.1:" + port;
             _listener.Prefixes.Add(BaseUrl + "/");
-            _rpc = new Rpc(Path.Combine(_assets, "lib", "lib.json"), minVersion);
+            _rpc = new Rpc(Path.Combine(_assets, "lib", "lib.json"), minVersion, record);
         }
 
         public string BaseUrl { get; }
@@ -73,7 +74,8 @@ namespace GameServer
             {
                 var answer = _rpc.TooOld(context.Request.QueryString["version"]) ?? new JsonObject
                 {
-                    ["indexerUrl"] = BaseUrl + "/assets/asset.index.json",
+                    ["indexerUrl"] = BaseUrl + "/assets/asset.index.json?hash="
+                        + Convert.ToHexString(MD5.HashData(Encoding.UTF8.GetBytes(Index().ToJsonString()))),
                     ["relativeUrl"] = BaseUrl + "/assets"
                 };
                 Write(context.Response, 200, Encoding.UTF8.GetBytes(answer.ToJsonString()));

@@ -77,10 +77,12 @@ namespace UnityEngine
         public static string version => "1.0";
 
         /// <summary>
-        /// Opens nothing: the URL is kept for the host (Stubs.Host.LastOpenedUrl).
+        /// Opens nothing: the URL is logged, as the device would show the page, and kept for the
+        /// host (Stubs.Host.LastOpenedUrl).
         /// </summary>
         public static void OpenURL(string url)
         {
+            Debug.Log("OpenURL " + url);
             Runtime.LastOpenedUrl = url;
         }
     }

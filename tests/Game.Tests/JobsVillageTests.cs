@@ -21,20 +21,28 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J02_KnownPlayerAuthsWithoutRegistrationAndDownloadsNothing()
+        public void J02_KnownPlayerOnAServerStartedAnewAuthsWithoutRegistrationAndDownloadsOnlyAChangedFile()
         {
-            using (var play = new Play())
+            var assets = Directory.CreateTempSubdirectory("assets").FullName;
+            foreach (var file in Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "assets"), "*", SearchOption.AllDirectories))
+            {
+                var copy = Path.Combine(assets, Path.GetRelativePath(Path.Combine(AppContext.BaseDirectory, "assets"), file));
+                Directory.CreateDirectory(Path.GetDirectoryName(copy));
+                File.Copy(file, copy);
+            }
+            using (var play = new Play(assets: assets))
             {
                 play.Until("coregame.player.hat");
                 var userId = LocalStorage.UserId;
-                var files = Directory.GetFiles(play.DataPath, "*.json", SearchOption.AllDirectories)
-                    .Where(f => !f.EndsWith("PlayerPrefs.json")).ToDictionary(f => f, File.GetLastWriteTimeUtc);
+                var lang = Path.Combine(assets, "lang", "en.json");
+                File.WriteAllText(lang, File.ReadAllText(lang).Replace("\"nav.quests\": \"Quests\"", "\"nav.quests\": \"Errands\""));
+                play.RestartServer();
                 play.Village();
 
                 Assert.Equal(userId, LocalStorage.UserId);
-                Assert.All(files, f => Assert.Equal(f.Value, File.GetLastWriteTimeUtc(f.Key)));
-                Assert.Equal(0, ui.scene.splashLoader.Indexer.DownloadCurrent);
-                // With nothing to download, the download's weight moves to loading, and the whole still adds up.
+                Assert.Equal(new FileInfo(lang).Length, ui.scene.splashLoader.Indexer.DownloadCurrent);
+                Assert.Contains("Errands", play.Dump);
+                // With little to download, the download's weight moves to loading, and the whole still adds up.
                 Assert.Equal(1.0, system.init.GameInit.Instance.Progress.Progress.Get(), 6);
                 foreach (var key in new[] {"res.playerlevel.header", "res.gold.header", "res.gem.header", "res.food.header",
                              "ui.nav.team", "ui.nav.quests", "ui.nav.shiplog", "ui.nav.clan", "ui.nav.map", "ui.settings.gear.small"})

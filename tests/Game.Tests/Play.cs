@@ -12,30 +12,43 @@ namespace Game.Tests
 {
     /// <summary>
     /// The game run as the example runs it: the server stand-in on a free port of this machine
-    /// (the settings point at it), a persistent folder of its own, GameScene in a fresh scene, and
-    /// the example's commands.
+    /// (the settings point at it) with its record in the persistent folder, a persistent folder of
+    /// its own, GameScene in a fresh scene, and the example's commands.
     /// </summary>
     public sealed class Play : IDisposable
     {
         private static readonly string Settings = Path.Combine(AppContext.BaseDirectory, "Resources", "settings.json");
 
-        public readonly GameServer.Server Server;
         public readonly string DataPath;
+        private readonly int _port;
+        private readonly string _assets;
+        private readonly string _minVersion;
 
-        public Play(string minVersion = "0", bool serverUp = true)
+        public Play(string minVersion = "0", bool serverUp = true, string assets = null)
         {
             DataPath = Directory.CreateTempSubdirectory("game").FullName;
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
-            var port = ((IPEndPoint) listener.LocalEndpoint).Port;
+            _port = ((IPEndPoint) listener.LocalEndpoint).Port;
             listener.Stop();
-            File.WriteAllText(Settings, "{\"serverUrl\": \"http://127.0.0.1:" + port + "\"}");
+            File.WriteAllText(Settings, "{\"serverUrl\": \"http://127.0.0.1:" + _port + "\"}");
+            _assets = assets ?? Path.Combine(AppContext.BaseDirectory, "assets");
+            _minVersion = minVersion;
             if (serverUp)
-            {
-                Server = new GameServer.Server(port, Path.Combine(AppContext.BaseDirectory, "assets"), minVersion);
-                Server.Start();
-            }
+                RestartServer();
             Restart();
+        }
+
+        public GameServer.Server Server { get; private set; }
+
+        /// <summary>
+        /// The server stand-in started anew over the same record file, as a second run.sh does.
+        /// </summary>
+        public void RestartServer()
+        {
+            Server?.Stop();
+            Server = new GameServer.Server(_port, _assets, _minVersion, Path.Combine(DataPath, "server.json"));
+            Server.Start();
         }
 
         /// <summary>
