@@ -116,7 +116,10 @@ namespace UnityEngine
 
     public class RectTransform : Transform
     {
-        public Vector2 sizeDelta { get; set; }
+        /// <summary>
+        /// 100 x 100 until set, as in Unity.
+        /// </summary>
+        public Vector2 sizeDelta { get; set; } = new Vector2(100, 100);
 
         public Vector2 pivot { get; set; } = new Vector2(0.5f, 0.5f);
     }

@@ -228,7 +228,7 @@ namespace Game.Tests
             GameState.UserProfile.ClanId = -1;
             ui.managers.MWindow.Clan();
             play.Run("frames 10");
-            Tap(play, "Join");
+            Tap(play, "Create");
         }
 
         private static void Type(Play play, string field, string text)
@@ -248,7 +248,8 @@ namespace Game.Tests
                     ui.managers.MWindow.Clan();
                     play.Run("frames 10");
                     Assert.Contains("Recommended", Top());
-                    Tap(play, "Join");
+                    Assert.Contains("txt \"Join\"", Top());
+                    Tap(play, "Create");
                     Tap(play, "Create");
                     Assert.Contains("Check the clan name and motto.", Top());
                     Tap(play, "OK");

@@ -32,6 +32,7 @@ namespace Game.Tests
                 new Box("fill", U.Parent, U.Parent)
             ]);
             UiRoot.Add(new Box("numeric", 100, 50, pad: 5)[new Box("inner", U.Parent, U.Parent)]);
+            UiRoot.Add(new Box("empty", U.Content, U.Content));
             UiRoot.Update();
 
             Assert.Equal(105, RectOf("content").width);
@@ -41,6 +42,7 @@ namespace Game.Tests
             Assert.Equal(150, RectOf("numeric").width);
             Assert.Equal(135, RectOf("inner").width);
             Assert.Equal(60, RectOf("inner").height);
+            Assert.Equal(new[] {0f, 0f}, new[] {RectOf("empty").width, RectOf("empty").height});
         }
 
         [Fact]
@@ -86,6 +88,7 @@ namespace Game.Tests
                 alignment, 3, 20, 4, 60, 40, "[Grid]");
             for (var i = 0; i < 5; i++)
                 grid.Add(new Box("cell" + i, U.Parent, U.Parent));
+            grid.Add(new Box("back", U.Parent, U.Parent, Layout.Fixed));
             UiRoot.Add(grid);
             UiRoot.Update();
 
@@ -95,6 +98,8 @@ namespace Game.Tests
             Assert.Equal(90, RectOf("cell0").width);
             Assert.Equal(lastRowLeft, RectOf("cell3").x);
             Assert.Equal(963, RectOf("cell3").y);
+            // A fixed child takes the grid's size, not a cell's.
+            Assert.Equal(new[] {330f, 126f}, new[] {RectOf("back").width, RectOf("back").height});
         }
 
         [Fact]

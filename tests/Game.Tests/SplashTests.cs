@@ -95,7 +95,8 @@ namespace Game.Tests
         public void ButtonPressRunsItsInterceptorOnceAndItsHandlerEveryTime()
         {
             var calls = "";
-            var btn = X.BtnFixed("splash.btn.green", () => calls += "h").Tag("play");
+            var enabled = new AVar<bool>(true);
+            var btn = X.BtnFixed("splash.btn.green", () => calls += "h", enabled: enabled).Tag("play");
             btn.Intercept(() => calls += "i");
             Assert.Null(TagStorage.Find("play"));
             UiRoot.Add(btn);
@@ -103,6 +104,12 @@ namespace Game.Tests
 
             Assert.Same(btn, TagStorage.Find("play"));
             Host.Tap(540, 960);
+            Host.Tap(540, 960);
+            Assert.Equal("ihh", calls);
+
+            // A disabled button takes the press and does nothing.
+            enabled.Set(false);
+            UiRoot.Update();
             Host.Tap(540, 960);
             Assert.Equal("ihh", calls);
 

@@ -295,7 +295,9 @@ namespace coregame.renderer {
           return Create(_root, _hand);
         }
         else if (!endEffect && _hand != null) {
-          return Destroy(_hand);
+          var hand = _hand;
+          _hand = null;
+          return Destroy(hand);
         }
       }
       else if (effect is HandSwipe) {

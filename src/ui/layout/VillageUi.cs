@@ -53,9 +53,7 @@ namespace ui.layout {
         sea.X = x * 0.25;
         rock.X = x * 0.05 - 10;
         dinghy.X = x * 0.05 - 81;
-        // Starts at -1 here although the image is created at X -16, so the reflection shifts on
-        // the first update.
-        reflection.X = x * 0.05 - 1;
+        reflection.X = x * 0.05 - 16;
         foam.X = x * 0.2;
         return 0;
       });

@@ -74,8 +74,9 @@ namespace ui.x
         {
             if (operation == 0)
             {
-                // Insert after every entry with a lower depth, so equal depths keep insertion
-                // order: depths 1,2,2,5 and new 2 give index 3.
+                // Insert after every entry with a lower depth, before those of the same depth:
+                // depths 1,2,2,5 and new 2 give index 1. The visibility pass makes siblings from
+                // the last to the first, so the siblings of one pass keep their tree order.
                 int index = 0;
                 for (int i = 0; i < _zList.Count; i++)
                 {

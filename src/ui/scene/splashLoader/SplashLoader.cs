@@ -33,14 +33,15 @@ namespace ui.scene.splashLoader
 		{
 			bool done = false;
 			
-			// Both callbacks set done, so the wait ends even on failure; after a failure the URLs
-			// are left unset.
+			// Both callbacks set done, so the wait ends even on failure; a failure raises a network
+			// error, which the check after the wait halts on.
 			R.Indexer(response => {
 				indexerUrl.Value = response.IndexerUrl;
 				relativeUrl.Value = response.RelativeUrl;
 				done = true;
 			}, err => {
 				Debug.LogError("GetIndexerFail");
+				GameInit.Instance.Error(GameInit.ErrorStateType.Network);
 				done = true;
 			});
 			yield return new WaitUntil(() => done);
@@ -243,6 +244,7 @@ namespace ui.scene.splashLoader
 			{
 				Debug.Log(www.error);
 				GameInit.Instance.Error(GameInit.ErrorStateType.Network);
+				www.Dispose();
 			}
 			
 			Debug.Log("End download indexer  at " + Time.realtimeSinceStartup);

@@ -153,8 +153,9 @@ namespace ui.x.raw
             
             public override void OnPointerDown(PointerEventData eventData)
             {
-                // A second pointer going down while already pressed or cancelled is ignored.
-                if (_state == 0)
+                // A second pointer going down while already pressed or cancelled is ignored, and so
+                // is a press on a disabled button.
+                if (_state == 0 && interactable)
                 {
                     _state = 1;
                     _lastPos = eventData.position;

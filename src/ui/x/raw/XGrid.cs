@@ -76,8 +76,8 @@ namespace ui.x.raw
                 var child = _blockChildren[i];
                 if (Active(child))
                 {
-                    // Every child is measured against the cell width, not the grid width,
-                    // including fixed children.
+                    // Block children are measured against the cell width; fixed children below
+                    // against the grid width.
                     ProcessWidthFor(child, _childW);
                 }
             }
@@ -87,7 +87,7 @@ namespace ui.x.raw
                 var child = _fixedChildren[i];
                 if (Active(child))
                 {
-                    ProcessWidthFor(child, _childW);
+                    ProcessWidthFor(child, _realW);
                 }
             }
 
@@ -141,7 +141,7 @@ namespace ui.x.raw
                 var child = _fixedChildren[i];
                 if (Active(child))
                 {
-                    ProcessHeightFor(child, _childH);
+                    ProcessHeightFor(child, _realH);
                 }
             }
 

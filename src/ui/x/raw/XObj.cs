@@ -82,7 +82,7 @@ namespace ui.x.raw
         private double _lastAngle;
         /// <summary>
         /// -1 never equals a computed size, so the first ApplyProcessing always writes sizeDelta;
-        /// Make resets these to 0 when a Unity object is created.
+        /// Make resets these to -1 when a Unity object is created.
         /// </summary>
         private double _lastRealW = -1;
         private double _lastRealH = -1;
@@ -282,7 +282,7 @@ namespace ui.x.raw
             // A destroyed node removes itself from its parent here. It has already passed through
             // Unmake above, because cactive is false once _mDestroyed is set. A destroyed root has
             // no parent to remove itself from.
-            if (_mDestroyed)
+            if (_mDestroyed && _parent != null)
             {
                 if (Block)
                     _parent._blockChildren.Remove(this);
@@ -342,8 +342,8 @@ namespace ui.x.raw
                 _lastAngle = 0;
                 _localPosCache = new Vector3(0, 0, 0);
                 _localScaleCache = new Vector3(0, 0, 1f);
-                _lastRealW = 0;
-                _lastRealH = 0;
+                _lastRealW = -1;
+                _lastRealH = -1;
             }
         }
 

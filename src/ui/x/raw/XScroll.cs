@@ -95,7 +95,8 @@ namespace ui.x.raw
 			}
 		}
 		
-		public class MouseHandler : MonoBehaviour, IInitializePotentialDragHandler, IBeginDragHandler, IEndDragHandler, IDragHandler
+		public class MouseHandler : MonoBehaviour, IInitializePotentialDragHandler, IBeginDragHandler, IEndDragHandler, IDragHandler,
+			IPointerDownHandler, IPointerUpHandler
 		{
 			public XScroll Sb;
 			public void OnInitializePotentialDrag(PointerEventData eventData)
@@ -117,6 +118,18 @@ namespace ui.x.raw
 			}
 
 			public void OnEndDrag(PointerEventData eventData)
+			{
+				Sb._x.OnRelease();
+				Sb._y.OnRelease();
+			}
+
+			// A press released without a drag ends the touch too; the down handler makes this
+			// object the one the release goes to.
+			public void OnPointerDown(PointerEventData eventData)
+			{
+			}
+
+			public void OnPointerUp(PointerEventData eventData)
 			{
 				Sb._x.OnRelease();
 				Sb._y.OnRelease();

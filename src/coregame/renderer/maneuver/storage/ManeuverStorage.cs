@@ -25,7 +25,7 @@ namespace coregame.renderer.maneuver.storage
                 throw new InvalidOperationException("Cannot add a child outside tick");
             }
             // New nodes go after the current one and earlier additions, before the saved next, so
-            // they run later in this same pass.
+            // this pass leaves them to the next frame: Activate has already ticked them in this one.
             var node = new Node {Next = _next, Prev = _insertTarget, Value = child};
             if (_next != null)
             {

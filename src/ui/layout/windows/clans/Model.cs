@@ -47,11 +47,12 @@ namespace ui.layout.windows.clans
             }
 
             /// <summary>
-            /// Scales Random.value by range and truncates toward zero.
+            /// Scales Random.value by range and truncates toward zero; Random.value can be 1, which
+            /// gives range - 1.
             /// </summary>
             static int Rnd(int range)
             {
-                return (int)(Random.value * range);
+                return System.Math.Min((int)(Random.value * range), range - 1);
             }
         }
 

@@ -50,8 +50,7 @@ namespace ui.layout.windows.clans
         protected override void MakeTabs()
         {
             AddTab(L.Tab.Clan.Enter, true, FindClan());
-            // Both tabs use the same label key.
-            AddTab(L.Tab.Clan.Enter, true, CreateClan());
+            AddTab(L.Btn.Clan.Create, true, CreateClan());
         }
 
         XObj FindClan()
