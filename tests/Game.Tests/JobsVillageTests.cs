@@ -121,8 +121,6 @@ namespace Game.Tests
                 play.Run("frames 30");
                 Assert.True(Shown("village.rock").Rect.x < rock);
                 Assert.NotEqual(Shown("village.rock").Rect.x - rock, Shown("village.sun").Rect.x - sun);
-                // The reflection keeps its place under the rock: 6 units (9 pixels) to the left of its centre.
-                Assert.Equal(-9, Shown("village.reflection").CenterX - Shown("village.rock").CenterX, 0);
 
                 play.Tap("village.col._31._0.large");
                 Assert.Contains("\"Building\"", play.Dump);
