@@ -39,7 +39,7 @@ namespace system
                     _playGameInitCompleted = true;
                     if (success)
                     {
-                        stat.StatEvents.Global.GooglPlayGameConnected();
+                        stat.StatEvents.Global.GooglePlayGameConnected();
                     }
                 });
             }

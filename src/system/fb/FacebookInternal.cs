@@ -11,7 +11,7 @@ namespace system.fb {
 		/// <summary>
 		/// Only logs the friends response. It does nothing when not logged in.
 		/// </summary>
-		private static void GetAppFreinds() {
+		private static void GetAppFriends() {
 			if (!FB.IsLoggedIn) {
 				return;
 			}

@@ -39,7 +39,7 @@ namespace system.stat
             public static void RegistrationFailed() => Report("RegistrationFailed");
             public static void Auth() => Report("Auth");
             public static void AuthFailed() => Report("AuthFailed");
-            public static void GooglPlayGameConnected() => Report("GooglePlayGameConnected");
+            public static void GooglePlayGameConnected() => Report("GooglePlayGameConnected");
         }
 
         public static class Complete

@@ -182,18 +182,18 @@ namespace ui.x.raw
 
                     // Coordinates are measured from the grid centre, so the left edge sits at
                     // -_realW / 2.
-                    double offcet = -_realW / 2 + _padL + _childW / 2 + rowI * (_childW + _padX);
+                    double offset = -_realW / 2 + _padL + _childW / 2 + rowI * (_childW + _padX);
                     if (_alignment.IsLeft())
                     {
-                        RealX(child, offcet);
+                        RealX(child, offset);
                     }
                     else if (_alignment.IsRight())
                     {
-                        RealX(child, offcet + restPaddingW);
+                        RealX(child, offset + restPaddingW);
                     }
                     else
                     {
-                        RealX(child, offcet + restPaddingW / 2);
+                        RealX(child, offset + restPaddingW / 2);
                     }
 
                     ProcessXFor(child);
@@ -255,18 +255,18 @@ namespace ui.x.raw
                     var curY = cur / _nCols;
                     // Y grows from the top edge here: row 0 sits at -_realH / 2 plus the top
                     // padding.
-                    double offcet = -_realH / 2 + _padT + _childH / 2 + curY * (_childH + _padY);
+                    double offset = -_realH / 2 + _padT + _childH / 2 + curY * (_childH + _padY);
                     if (_alignment.IsTop())
                     {
-                        RealY(child, offcet);
+                        RealY(child, offset);
                     }
                     else if (_alignment.IsBottom())
                     {
-                        RealY(child, offcet + restPaddingH);
+                        RealY(child, offset + restPaddingH);
                     }
                     else
                     {
-                        RealY(child, offcet + restPaddingH / 2);
+                        RealY(child, offset + restPaddingH / 2);
                     }
                     
                     ProcessYFor(child);

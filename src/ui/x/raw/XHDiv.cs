@@ -28,7 +28,7 @@ namespace ui.x.raw
         {
             var n = 0;
             var parentN = 0;
-            var ownWidht = 0d;
+            var ownWidth = 0d;
 
             for (var i = 0; i < _blockChildren.Count; i++)
             {
@@ -46,7 +46,7 @@ namespace ui.x.raw
                         n++;
                         // Measured against 0, so own-width children cannot size themselves from
                         // this row.
-                        ownWidht += ProcessWidthFor(child, 0);
+                        ownWidth += ProcessWidthFor(child, 0);
                     }
                 }
             }
@@ -55,7 +55,7 @@ namespace ui.x.raw
             var padDivW = n + parentN == 0 ? 0 : _padX * (n + parentN - 1); 
             if (Width.IsContent())
             {
-                _realW = _padL + _padR + ownWidht + padDivW;
+                _realW = _padL + _padR + ownWidth + padDivW;
             }
             else if (Width.IsParent())
             {
@@ -74,7 +74,7 @@ namespace ui.x.raw
             {
                 // Leftover width is split evenly: 300 inner width, 100 of own widths and 2 gaps of
                 // 10 leave 180, so two parent-width children get 90 each.
-                var parnetW = (_realW - _padL - _padR - padDivW - ownWidht) / parentN;
+                var parentW = (_realW - _padL - _padR - padDivW - ownWidth) / parentN;
 
                 for (var i = 0; i < _blockChildren.Count; i++)
                 {
@@ -83,7 +83,7 @@ namespace ui.x.raw
                     {
                         if (child.Width.IsParent())
                         {
-                            ProcessWidthFor(child, parnetW);
+                            ProcessWidthFor(child, parentW);
                         }
                     }
                 }

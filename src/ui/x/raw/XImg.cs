@@ -21,7 +21,7 @@ namespace ui.x.raw
 
         private Image _image;
         private double _spriteW, _spriteH;
-        private string _lastAssteKey;
+        private string _lastAssetKey;
         private bool _assetChanged = true;
         private Color32 _colorCache = new Color32(255, 255, 255, 255);
         public Color32 Color = new Color32(255, 255, 255, 255);
@@ -37,12 +37,12 @@ namespace ui.x.raw
             _assetKey = assetKey;
             _mode = mode;
 
-            _lastAssteKey = _assetKey.Get();
+            _lastAssetKey = _assetKey.Get();
             // Key changes only set a flag; the sprite is loaded on the next BeforeRender.
             _assetKey.MapAction(v =>
             {
                 _assetChanged = true;
-                _lastAssteKey = v;
+                _lastAssetKey = v;
             });
         }
 
@@ -60,7 +60,7 @@ namespace ui.x.raw
         {
             if (_assetChanged)
             {
-                var sprite = AssetManager.GetSprite(_lastAssteKey);
+                var sprite = AssetManager.GetSprite(_lastAssetKey);
                 _spriteW = sprite.rect.width / Scale;
                 _spriteH = sprite.rect.height / Scale;
                 _image.sprite = sprite;
