@@ -14,7 +14,7 @@ namespace coregame.renderer
         private readonly XObj _root;
         private readonly double _fieldW;
 
-        private double _zoom = 1.0f;
+        private double _zoom = 1.0;
         private readonly XObj _zoomPane;
         /// <summary>
         /// Half the visible width and height in UI units; the vertical half leaves 128 units off

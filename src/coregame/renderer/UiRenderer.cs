@@ -149,9 +149,9 @@ namespace coregame.renderer {
         return Empty();
       }
 
-      var characterState = MapObjectState.Of(mapObject);
-      _mapObjects[mapObject.Id] = characterState;
-      return characterState.Show(_root, mapObject.Location);
+      var objectState = MapObjectState.Of(mapObject);
+      _mapObjects[mapObject.Id] = objectState;
+      return objectState.Show(_root, mapObject.Location);
     }
 
     /// <summary>
@@ -200,8 +200,7 @@ namespace coregame.renderer {
     /// indexing.
     /// </summary>
     public IChainable InvalidHeroMove(Character hero, int x, int y) {
-      var character = _mapObjects[hero.Id].GetRoot();
-      return MoveToTile(character, x, y, 0.22, Easing.InvalidMove);
+      return MoveToTile(_mapObjects[hero.Id].GetRoot(), x, y, 0.22, Easing.InvalidMove);
     }
 
     public IChainable HeroMove(Character hero, Tile destination) {
@@ -209,13 +208,11 @@ namespace coregame.renderer {
       var cm = MoveCenter(_fieldController, destination.X * Conf.TileSize, destination.Y * Conf.TileSize,
         0.22);
       // Hero and camera move together over the same 0.22s.
-      var whenAll = Empty().WhenAll(hm, cm);
-      return whenAll;
+      return Empty().WhenAll(hm, cm);
     }
     
     public IChainable CameraMove(int targetX, int targetY) {
-      var cm = MoveCenter(_fieldController, targetX * Conf.TileSize, targetY * Conf.TileSize, 1);
-      return cm;
+      return MoveCenter(_fieldController, targetX * Conf.TileSize, targetY * Conf.TileSize, 1);
     }
 
     public IChainable EnemyMove(Character enemy, Tile destination, bool animated) {
@@ -223,10 +220,9 @@ namespace coregame.renderer {
         Debug.Log("Id " + enemy.Id + " not found");
       }
 
-      var chainable = MoveToTile(_mapObjects[enemy.Id].GetRoot(), destination.X, destination.Y,
+      return MoveToTile(_mapObjects[enemy.Id].GetRoot(), destination.X, destination.Y,
         animated ? 0.2 : 0,
         easing: null);
-      return chainable;
     }
 
     public IChainable SkipFrames(int count) {
@@ -255,8 +251,8 @@ namespace coregame.renderer {
     }
 
     public IChainable ShowTrap(Tile tile) {
-      var traps = C.ImgTiled("coregame.tile.mine", tile.X, tile.Y, 1400);
-      return Create(_root, traps).Then(ZoomTrap(traps)).Then(Destroy(traps));
+      var trap = C.ImgTiled("coregame.tile.mine", tile.X, tile.Y, 1400);
+      return Create(_root, trap).Then(ZoomTrap(trap)).Then(Destroy(trap));
     }
 
     public IChainable ShowDialog(string text) {
@@ -287,14 +283,14 @@ namespace coregame.renderer {
         return DamageText.Heal(_root, ((HealTextEffect) effect).Value, where);
       }
       else if (effect is TutorHandEffect) {
-        var endEffect = ((TutorHandEffect) effect).Show;
+        var show = ((TutorHandEffect) effect).Show;
         // A tile hand is created only when none exists and removed only when one does; other cases
         // fall through to an empty chain.
-        if (endEffect && _hand == null) {
+        if (show && _hand == null) {
           _hand = C.ImgTiled("ui.hand", where.X, where.Y, 1600);
           return Create(_root, _hand);
         }
-        else if (!endEffect && _hand != null) {
+        else if (!show && _hand != null) {
           var hand = _hand;
           _hand = null;
           return Destroy(hand);
@@ -306,8 +302,7 @@ namespace coregame.renderer {
         var xa = -300;
         var xb = 150;
         hand.X = xa;
-        var chainable = Create(_pane, hand);
-        return chainable.Fork(Move(hand, xb, 0, 1.3)
+        return Create(_pane, hand).Fork(Move(hand, xb, 0, 1.3)
           .Then(Move(hand, xa, 0, 0))
           .Then(Move(hand, xb, 0, 1.3))
           .Then(Move(hand, xa, 0, 0))

@@ -36,13 +36,13 @@ namespace state.wheretoget {
 		/// groups only fill the remaining places.
 		/// </summary>
 		public static List<state.items.Item> FindRelevantMissionsWithClosed(int resTypeId, int count) {
-			List<Pair<SMission, int>> plItems = GameState.ListAll<SMission>()
+			List<Pair<SMission, int>> repeatableMissions = GameState.ListAll<SMission>()
 				.Where(m => m.LibItem.Repeatable == 1 && !(m.NumValue.Get() == 1))
 				.Select(m => new Pair<SMission, int>(m, GetResAmount(m.LibItem, resTypeId)))
 				.Where(m => m.Second > 0)
 				.ToList();
 
-			List<Pair<SStageSlot, int>> res2 = GameState.ListAll<SStageSlot>()
+			List<Pair<SStageSlot, int>> occupiedSlots = GameState.ListAll<SStageSlot>()
 				.Where(s => s.NumValue.Get() != 0)
 				.Select(s => {
 					// A slot's NumValue is used as a mission type id. Zero slots are filtered out
@@ -54,16 +54,16 @@ namespace state.wheretoget {
 				.OrderBy(s => s.First.SecondsToRefill.Get())
 				.ToList();
 
-			List<Pair<SMission, int>> res1available = plItems.Where(m => m.First.IsAvailable() && m.First.IsStageAvailable())
+			List<Pair<SMission, int>> availableMissions = repeatableMissions.Where(m => m.First.IsAvailable() && m.First.IsStageAvailable())
 				.OrderByDescending(m => m.Second).ToList();
 
-			List<Pair<SMission, int>> res1unavailable = plItems.Where(m => !m.First.IsAvailable() || !m.First.IsStageAvailable())
+			List<Pair<SMission, int>> unavailableMissions = repeatableMissions.Where(m => !m.First.IsAvailable() || !m.First.IsStageAvailable())
 				.OrderByDescending(m => m.Second).ToList();
 
 			List<state.items.Item> resultAsItems = new List<state.items.Item>();
-			resultAsItems.AddRange(res1available.Select(m => m.First));
-			resultAsItems.AddRange(res2.Select(s => s.First));
-			resultAsItems.AddRange(res1unavailable.Select(m => m.First));
+			resultAsItems.AddRange(availableMissions.Select(m => m.First));
+			resultAsItems.AddRange(occupiedSlots.Select(s => s.First));
+			resultAsItems.AddRange(unavailableMissions.Select(m => m.First));
 
 			return resultAsItems.Take(count).ToList();
 		}

@@ -155,10 +155,10 @@ namespace ui.scene
 		
 		void OnGuiReady()
 		{
-		    int currentTutorialStage = GameState.OfTypeId(6).NumValue.Get();
-		    // The tutorial is tried only at tutorial stage 1; if TryTutorial returns true, the
+		    int playerLevel = GameState.OfTypeId(6).NumValue.Get();
+		    // The tutorial is tried only at player level 1; if TryTutorial returns true, the
 		    // village UI is never built.
-		    if (currentTutorialStage == 1 && TryTutorial())
+		    if (playerLevel == 1 && TryTutorial())
 		    {
 		        return;
 		    }

@@ -48,18 +48,18 @@ namespace utils.lang
             return false;
         }
 
-        private void EnsureCapacity(int newValue)
+        private void EnsureCapacity(int minCapacity)
         {
-            if (Items.Length < newValue)
+            if (Items.Length < minCapacity)
             {
                 // Grows 0, 4, 8, 16; doubling keeps Add amortised constant time.
                 int newCapacity = (Items.Length == 0) ? 4 : Items.Length * 2;
 
-                XObj[] n = new XObj[newCapacity];
+                XObj[] newItems = new XObj[newCapacity];
                 if (Count > 0)
-                    System.Array.Copy(Items,0,n,0,Count);
+                    System.Array.Copy(Items,0,newItems,0,Count);
 
-                Items = n;
+                Items = newItems;
             }
         }
 

@@ -27,9 +27,9 @@ namespace coregame.renderer.maneuver
             return new CreateElementManeuver(root, el);
         }
 
-        public static IChainable Destroy(XObj w)
+        public static IChainable Destroy(XObj el)
         {
-            return new RemoveElementManeuver(w);
+            return new RemoveElementManeuver(el);
         }
 
         public static IChainable WaitInput(ICoreEngine engine, Wrapper<SkillState> usedSkill, Wrapper<bool> manualComplete)
@@ -79,9 +79,9 @@ namespace coregame.renderer.maneuver
             return new WaitCompletedManeuver();
         }
         
-        public static IChainable ShowStoryDialog(XObj cvs, string text, string npcAssetKey, bool left)
+        public static IChainable ShowStoryDialog(XObj cvs, string textKey, string npcAssetKey, bool left)
         {
-            return new ShowStoryDialogManeuver(cvs, text, npcAssetKey, left);
+            return new ShowStoryDialogManeuver(cvs, textKey, npcAssetKey, left);
         }
 
         public static ZoomManeuver Zoom(FieldController controller)

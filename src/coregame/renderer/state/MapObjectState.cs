@@ -46,10 +46,10 @@ namespace coregame.renderer.state {
     /// when Conf.ShowTypeId is set.
     /// </summary>
     public IChainable Show(XObj root, coregame.engine.tile.Tile tile) {
-      var type = MapObject is coregame.engine.mapobject.impl.Character
+      var frameAssetKey = MapObject is coregame.engine.mapobject.impl.Character
         ? ((coregame.engine.mapobject.impl.Character) MapObject).AssetKeyFrame
         : "ui.frame.metal";
-      Frame = C.ImgTiled(type, tile.X, tile.Y, 400);
+      Frame = C.ImgTiled(frameAssetKey, tile.X, tile.Y, 400);
 
       var chainable = renderer.maneuver.M.Create(root, Frame).Then(ShowContent());
       if (Conf.ShowTypeId) {

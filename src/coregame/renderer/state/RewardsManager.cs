@@ -33,13 +33,12 @@ namespace coregame.renderer.state {
       var ty = -Ui.ScreenHeight / 2d + 50;
       var cx = tx - _root.ScreenX;
       var cy = ty - _root.ScreenY;
-      var ani = renderer.maneuver.M.Create(_root, reward)
+      return renderer.maneuver.M.Create(_root, reward)
         .Then(renderer.maneuver.M.Move(reward, cx, cy, 1))
         .Then(renderer.maneuver.M.Lambda(() => {
           reward.Destroy();
           _active.Remove(reward);
         }));
-      return ani;
     }
 
     public void DestroyAll() {

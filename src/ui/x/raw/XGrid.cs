@@ -169,11 +169,11 @@ namespace ui.x.raw
                 {
                     // Index of the first cell in this child's row; with 3 columns, child 4 belongs
                     // to the row starting at 3.
-                    var curX = cur / _nCols * _nCols;
+                    var rowStart = cur / _nCols * _nCols;
                     // The last row may be short: 7 children in 3 columns leaves 1 child in row 3,
                     // so alignment is worked out per row.
-                    var rowN = Min(_nCols, n - curX);
-                    var rowI = cur - curX;
+                    var rowN = Min(_nCols, n - rowStart);
+                    var rowI = cur - rowStart;
                     
                     var rowPaddingW = (rowN == 0) ? 0 : (rowN - 1) * _padX;
                     // Free horizontal space left in this row, which right and centre alignment
@@ -252,10 +252,10 @@ namespace ui.x.raw
                 var child = _blockChildren[i];
                 if (Active(child))
                 {
-                    var curY = cur / _nCols;
+                    var row = cur / _nCols;
                     // Y grows from the top edge here: row 0 sits at -_realH / 2 plus the top
                     // padding.
-                    double offset = -_realH / 2 + _padT + _childH / 2 + curY * (_childH + _padY);
+                    double offset = -_realH / 2 + _padT + _childH / 2 + row * (_childH + _padY);
                     if (_alignment.IsTop())
                     {
                         RealY(child, offset);

@@ -6,7 +6,7 @@ namespace coregame.renderer.maneuver.raw
     public class WaitManeuver : Maneuver
     {
         private readonly double _duration;
-        private bool _flag;
+        private bool _stopped;
 
         public WaitManeuver(double duration)
         {
@@ -15,14 +15,14 @@ namespace coregame.renderer.maneuver.raw
 
         public void StopWaiting()
         {
-            _flag = true;
+            _stopped = true;
         }
 
         protected override bool Execute()
         {
             // The comparison is strict, so a zero duration still waits for the time to move
             // forward.
-            return _flag || ElapsedTime > _duration;
+            return _stopped || ElapsedTime > _duration;
         }
     }
 }
