@@ -52,11 +52,11 @@ namespace system
             var module = StandardPurchasingModule.Instance();
             var builder = ConfigurationBuilder.Instance(module);
 
-            foreach (var billings in serverBillingItems)
+            foreach (var billing in serverBillingItems)
             {
                 // Every product is registered as consumable, and its store id is reused as the
                 // Google Play id.
-                builder.AddProduct(billings.StoreId, ProductType.Consumable, new IDs() {{billings.StoreId, GooglePlay.Name}});
+                builder.AddProduct(billing.StoreId, ProductType.Consumable, new IDs() {{billing.StoreId, GooglePlay.Name}});
             }
 
             // This only affects the fake store Unity IAP uses when no real store is present.
@@ -184,7 +184,7 @@ namespace system
         /// <summary>
         /// Any store-side failure reason gets the same notification.
         /// </summary>
-        public void OnPurchaseFailed(Product i, PurchaseFailureReason p)
+        public void OnPurchaseFailed(Product product, PurchaseFailureReason failureReason)
         {
             Debug.Log("PaymentListener: OnPurchaseFailed");
             MWindow.Notify(

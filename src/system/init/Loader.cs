@@ -79,13 +79,13 @@ namespace system.init
             if (Convert.ToInt32(LocalStorage.UserId, 10) == 0)
             {
                 yield return GooglePlayGameInit.InitPlayGames();
-                progress.IncProgress(ProgressPartType.UserInit, 0.33333333333333331);
+                progress.IncProgress(ProgressPartType.UserInit, 1.0 / 3);
                 
                 yield return Register();
-                progress.IncProgress(ProgressPartType.UserInit, 0.33333333333333331);
+                progress.IncProgress(ProgressPartType.UserInit, 1.0 / 3);
                 
                 yield return AuthAndBillings();
-                progress.IncProgress(ProgressPartType.UserInit, 0.33333333333333331);
+                progress.IncProgress(ProgressPartType.UserInit, 1.0 / 3);
             }
             else
             {

@@ -103,8 +103,7 @@ namespace ui.scene.splashLoader
 			JSONNode indexer;
 			try
 			{
-				var content =System.IO.File.ReadAllText(localJsonPath);
-				indexer = JSON.Parse(content);
+				indexer = JSON.Parse(System.IO.File.ReadAllText(localJsonPath));
 			}
 			catch(Exception)
 			{
@@ -115,18 +114,18 @@ namespace ui.scene.splashLoader
 
 			var relativePath = Application.persistentDataPath + "/assets/";
 
-			List<indexer.UploadedAsset> toUpload = new List<indexer.UploadedAsset>();
+			List<indexer.UploadedAsset> toDownload = new List<indexer.UploadedAsset>();
 			int fullSize = 0;
 			int downloadedSize = 0;
 			int requiredFullSize = 0;
 			
 			foreach (JSONNode f in indexer["files"].AsArray)
 			{
-				var configPath = relativePath + f["name"].Value;
+				var localPath = relativePath + f["name"].Value;
 				
 				// Each file name from the index is checked to stay inside the assets folder, so a
 				// name containing ".." cannot write files outside it.
-				if (!IsInsideFolder(configPath, relativePath))
+				if (!IsInsideFolder(localPath, relativePath))
 				{
 					Debug.LogError("IndexerFileNameFail: " + f["name"].Value);
 					gameInit.Error(GameInit.ErrorStateType.SomethingWentWrong);
@@ -134,10 +133,10 @@ namespace ui.scene.splashLoader
 				}
 				
 				var needUpdate = true;
-				if (System.IO.File.Exists(configPath))
+				if (System.IO.File.Exists(localPath))
 				{
-					var hashIndex = (string)f["hash"].Value;
-					var hashDisk = IndexerUtils.CalculateMd5(configPath);
+					var hashIndex = f["hash"].Value;
+					var hashDisk = IndexerUtils.CalculateMd5(localPath);
 					needUpdate = hashIndex != hashDisk;
 				}
 				
@@ -157,7 +156,7 @@ namespace ui.scene.splashLoader
 				
 				
 				var remoteUrl = assetsRelativeUrl.Value + "/" + (string)f["remoteRelativePath"];
-				toUpload.Add(new indexer.UploadedAsset(configPath, remoteUrl, f["size"].AsInt, f["hash"].Value));
+				toDownload.Add(new indexer.UploadedAsset(localPath, remoteUrl, f["size"].AsInt, f["hash"].Value));
 				fullSize += f["size"].AsInt;
 			}
 
@@ -173,10 +172,10 @@ namespace ui.scene.splashLoader
 			
 			gameInit.Progress.StageChangeTo(ProgressPartType.DownloadAssets, ProgressPartType.DownloadIndexer, true);
 
-			if (toUpload.Count > 0)
+			if (toDownload.Count > 0)
 			{
 				// Download updated files
-				yield return helper.Parallel(toUpload.Select(a => DownloadFile(a, (double) a.Size / fullSize)).ToArray());
+				yield return helper.Parallel(toDownload.Select(a => DownloadFile(a, (double) a.Size / fullSize)).ToArray());
 			}
 			
 			// Check interruption
@@ -235,8 +234,7 @@ namespace ui.scene.splashLoader
 			{
 				// The download is decoded as UTF-8 and written over any previous copy of the
 				// index.
-				var content = System.Text.Encoding.UTF8.GetString(www.bytes);
-				System.IO.File.WriteAllText(localPath, content);
+				System.IO.File.WriteAllText(localPath, System.Text.Encoding.UTF8.GetString(www.bytes));
 				www.Dispose();
 				yield break;
 			}
