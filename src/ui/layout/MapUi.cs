@@ -17,7 +17,7 @@ namespace ui.layout
     {
         public static XObj Stage()
         {
-            var stage = GameState.ListAll<SStage>();
+            var stages = GameState.ListAll<SStage>();
             XObj back;
             // Stage buttons are added to the background image rather than the container, so their
             // X/Y grid positions are relative to the map art.
@@ -25,7 +25,7 @@ namespace ui.layout
                 back = X.Img(new Prop<string>("mission.map.back.stage")),
                 X.ImgSliced(new Prop<string>("mission.map.frame"), null, U.Parent, U.Parent));
             
-            stage.ForEach(s =>
+            stages.ForEach(s =>
             {
                 // Column and row come straight from the library item and are used as the button's
                 // anchored grid position, not a list index.

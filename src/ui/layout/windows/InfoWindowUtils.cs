@@ -124,30 +124,30 @@ namespace ui.layout.windows {
       /// <summary>
       /// Framed resource icon with tooltip, used for the mastery or level popup.
       /// </summary>
-      static XObj ResRequiredRight(state.reject.RejectEntry amount) {
+      static XObj ResRequiredRight(state.reject.RejectEntry requirement) {
          return X.HDiv(U.Parent, null, null, 0, 0, 0, 0, 8, Anchor.Middle)[
             Txt.Accent(L.Wnd.Required),
-            Txt.AccentCenter(amount.Item.Name()),
-            ui.layout.resource.Frame.SmallWithTooltip(amount.Item),
-            Txt.Accent((L)amount.Needed.GetSingleValue())
+            Txt.AccentCenter(requirement.Item.Name()),
+            ui.layout.resource.Frame.SmallWithTooltip(requirement.Item),
+            Txt.Accent((L)requirement.Needed.GetSingleValue())
          ];
       }
-      static XObj ResRequiredRightTiny(state.reject.RejectEntry amount) {
+      static XObj ResRequiredRightTiny(state.reject.RejectEntry requirement) {
          return X.HDiv(U.Parent, null, null, 0, 0, 0, 0, 8, Anchor.Middle)[
             Txt.Accent(L.Wnd.Required),
-            Txt.AccentCenter(amount.Item.Name()),
-            X.Img(amount.Item.AssetKey(state.assetkey.AssetSize.Tiny)),
-            Txt.Accent((L)amount.Needed.GetSingleValue())
+            Txt.AccentCenter(requirement.Item.Name()),
+            X.Img(requirement.Item.AssetKey(state.assetkey.AssetSize.Tiny)),
+            Txt.Accent((L)requirement.Needed.GetSingleValue())
          ];
       }
-      static XObj ResRequiredLeft(state.reject.RejectEntry amount) {
+      static XObj ResRequiredLeft(state.reject.RejectEntry requirement) {
          return X.HDiv(U.Parent, null, null, 0, 0, 0, 0, 8, Anchor.LeftMiddle)[
-            ui.layout.resource.Frame.SmallWithSlash(amount.Item, amount.Needed.GetSingleValue())
+            ui.layout.resource.Frame.SmallWithSlash(requirement.Item, requirement.Needed.GetSingleValue())
          ];
       }
-      static XObj ResRequiredMiddle(state.reject.RejectEntry amount) {
+      static XObj ResRequiredMiddle(state.reject.RejectEntry requirement) {
          return X.HDiv(U.Parent, null, null, 0, 0, 0, 0, 8, Anchor.Middle)[
-            ui.layout.resource.Frame.SmallWithSlash(amount.Item, amount.Needed.GetSingleValue())
+            ui.layout.resource.Frame.SmallWithSlash(requirement.Item, requirement.Needed.GetSingleValue())
          ];
       }
       /// <summary>

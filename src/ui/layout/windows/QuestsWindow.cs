@@ -124,9 +124,8 @@ namespace ui.layout.windows {
           break;
         case EventConditionEvents.Earn:
           var earn = (EventConditionEarn) condition;
-          var earnType = earn.Type;
           var earnResId = earn.TypeId;  
-          switch (earnType) {
+          switch (earn.Type) {
             case EarnType.Resource:
               // Resource id 6 is looked up as id 3; the first mission found, if any, is previewed.
               var found = MissionFinder.FindRelevantMissions(earnResId == 6 ? 3 : earnResId, 1);
@@ -143,19 +142,18 @@ namespace ui.layout.windows {
           break;
         case EventConditionEvents.Complete:
           var complete = (EventConditionComplete) condition;
-          var completedTypeCompleteTypeId = complete.TypeId;
-          var completeType = complete.Type;
+          var completeTypeId = complete.TypeId;
 
-          switch (completeType) {
+          switch (complete.Type) {
             case CompleteType.Mission:
               // An id of -1 means any mission, so the region map opens instead of a single
               // mission.
-              if (completedTypeCompleteTypeId == -1) {
+              if (completeTypeId == -1) {
                 MWindow.PopAll();
                 MMain.RegionMap(4);
                 return;
               }
-              var mission = GameState.OfTypeId<SMission>(completedTypeCompleteTypeId);
+              var mission = GameState.OfTypeId<SMission>(completeTypeId);
               // The windows stay open when the mission is locked, so the tap does nothing.
               if (mission.IsAvailable()) {
                 MWindow.PopAll();
@@ -165,10 +163,10 @@ namespace ui.layout.windows {
             case CompleteType.CollectionLevel:
               // OBS: this collection will be always available because of can_be_... rule
               MWindow.PopAll();
-              MWindow.Collection(GameState.OfTypeId<SCollection>(completedTypeCompleteTypeId));
+              MWindow.Collection(GameState.OfTypeId<SCollection>(completeTypeId));
               break;
             case CompleteType.SkillUpgrade:
-              SSkill skill = GameState.OfTypeId<SSkill>(completedTypeCompleteTypeId);
+              SSkill skill = GameState.OfTypeId<SSkill>(completeTypeId);
 
               // The skill's owner is the first hero whose skill list holds it; if no hero owns it,
               // nothing opens.
@@ -182,10 +180,10 @@ namespace ui.layout.windows {
             case CompleteType.HeroLevel:
               MWindow.PopAll();
               // An id of -1 means any hero, so the team list opens.
-              if (completedTypeCompleteTypeId == -1) {
+              if (completeTypeId == -1) {
                 MWindow.Team();
               } else {
-                MWindow.HeroInfo(GameState.OfTypeId<SHero>(completedTypeCompleteTypeId));
+                MWindow.HeroInfo(GameState.OfTypeId<SHero>(completeTypeId));
               }
               break;
             case CompleteType.Level:

@@ -10,7 +10,7 @@ namespace ui.layout.windows {
     /// Shown when the client is too old to continue; its only action opens the store page.
     /// </summary>
     public class UpdateWindow : SimplePopupBase {
-        public UpdateWindow() : base(headerTmp: false, footerTmp: true) { }
+        public UpdateWindow() : base(header: false, footer: true) { }
         protected override XObj ContentPane() {
             // Height is null so the column sizes to its text and button inside the fixed 500 by
             // 240 window.

@@ -148,10 +148,10 @@ namespace ui.layout.windows.ahoy {
     protected override XObj MakeContent() {
       // The mission loss is reported every time the content is built, not only once per defeat.
       Scenarios.LoseMission(_missionId);
-      XObj missionsList;
+      XObj goalsList;
       {
         // Shows one entry per objective as progress/count, for example 3/5.
-        missionsList = X.ImgSliced("ui.area.dark", null, U.Parent, U.Content, 12, 12, 12, 12)[new XObj[] { X.HDiv(U.Parent, padX: 12)[_goals.Select(el => X.HDiv(142, alignment: Anchor.LeftMiddle)[new XObj[] {
+        goalsList = X.ImgSliced("ui.area.dark", null, U.Parent, U.Content, 12, 12, 12, 12)[new XObj[] { X.HDiv(U.Parent, padX: 12)[_goals.Select(el => X.HDiv(142, alignment: Anchor.LeftMiddle)[new XObj[] {
         Frame.Small(el.AssetKey), WinBlock.Spacer(8),
         Txt.AhoyNormal((L) el.Progress),
         Txt.AhoyNormal(L.Fixed("/")),
@@ -163,7 +163,7 @@ namespace ui.layout.windows.ahoy {
         X.ImgSliced("ui.wnd.reward.pane", null, U.Parent, U.Content, 12, 12, 118, 14)[new XObj[] {
           X.VDiv(U.Parent, null, null, 12, 12, 0, 12, 12)[new XObj[] {
             X.Img("ui.wnd.reward.tape")[new XObj[] { Txt.AhoyYellow(L.Wnd.Mission.Tasks) }],
-            missionsList,
+            goalsList,
             Area.Dark()[new XObj[] { X.HDiv(U.Parent, padX: 12)[new XObj[] {
               X.Img("ui.frame.small2")[new XObj[] { X.Img("res.mastery.small") }],
               Txt.AhoyNormalMultiline(L.Wnd.Ahoy.Do.Upgrade, U.Parent, U.Default),

@@ -7,15 +7,15 @@ using ui.x.support;
 namespace ui.layout.windows.basic {
   /// <summary>
   /// A framed notice: a title row over the content. It is drawn from the splash pack only, so the
-  /// start-up windows work before anything is downloaded. headerTmp shows the title row;
-  /// footerTmp means the content ends in its own buttons, which are then the only way on, while
+  /// start-up windows work before anything is downloaded. header shows the title row;
+  /// footer means the content ends in its own buttons, which are then the only way on, while
   /// without it a tap on the shade closes the notice.
   /// </summary>
   public abstract class SimplePopupBase : Popup {
     private readonly bool _header;
 
-    protected SimplePopupBase(bool headerTmp, bool footerTmp) : base(!footerTmp) {
-      _header = headerTmp;
+    protected SimplePopupBase(bool header, bool footer) : base(!footer) {
+      _header = header;
     }
 
     protected abstract XObj ContentPane();

@@ -40,8 +40,7 @@ namespace ui.layout.windows.clans
         }
 
         /// <summary>
-        /// There is only one tab. The true flag is passed with it, presumably to mark it as the tab
-        /// shown first.
+        /// There is only one tab, and it is enabled.
         /// </summary>
         protected override void MakeTabs()
         {

@@ -8,7 +8,7 @@ namespace ui.layout.windows.clans
     public static class Crest
     {
         /// <summary>
-        /// Indexed by byte 16..23 of a crest config. An out-of-range index falls back to entry 0.
+        /// Indexed by bits 16..23 of a crest config. An out-of-range index falls back to entry 0.
         /// </summary>
         public static Color32[] ShapeColors = {
             new Color32(125, 125, 125, 255),
@@ -20,7 +20,7 @@ namespace ui.layout.windows.clans
         };
 
         /// <summary>
-        /// Indexed by byte 0..7 of a crest config. An out-of-range index falls back to entry 0.
+        /// Indexed by bits 0..7 of a crest config. An out-of-range index falls back to entry 0.
         /// </summary>
         public static Color32[] IconColors = {
             new Color32(228, 228, 228, 255),
@@ -84,17 +84,17 @@ namespace ui.layout.windows.clans
         /// </summary>
         public static XObj Tiny(long config)
         {
-            var icon = (int)(config & 0xFF);
-            var shape = (int)((config >> 8) & 0xFF);
+            var iconColor = (int)(config & 0xFF);
+            var icon = (int)((config >> 8) & 0xFF);
             var shapeColor = (int)((config >> 16) & 0xFF);
             var shapeBack = (int)((config >> 24) & 0xFF);
             var shapeType = (int)((config >> 32) & 0xFF);
-            var backUrl = "clan.crest.back." + ShapeLetter(shapeType) + ShapeBack(shapeBack) + ".tiny";
-            var iconUrl = "clan.crest.front.f" + Icon(shape) + ".tiny";
-            var backImg = (XImg) X.Img(backUrl);
+            var backKey = "clan.crest.back." + ShapeLetter(shapeType) + ShapeBack(shapeBack) + ".tiny";
+            var iconKey = "clan.crest.front.f" + Icon(icon) + ".tiny";
+            var backImg = (XImg) X.Img(backKey);
             backImg.Color = ShapeColor(shapeColor);
-            var iconImg = (XImg) X.Img(iconUrl);
-            iconImg.Color = IconColor(icon);
+            var iconImg = (XImg) X.Img(iconKey);
+            iconImg.Color = IconColor(iconColor);
             backImg.Add(iconImg);
             return backImg;
         }
@@ -104,17 +104,17 @@ namespace ui.layout.windows.clans
         /// </summary>
         public static XObj Large(long config)
         {
-            var icon = (int)(config & 0xFF);
-            var shape = (int)((config >> 8) & 0xFF);
+            var iconColor = (int)(config & 0xFF);
+            var icon = (int)((config >> 8) & 0xFF);
             var shapeColor = (int)((config >> 16) & 0xFF);
             var shapeBack = (int)((config >> 24) & 0xFF);
             var shapeType = (int)((config >> 32) & 0xFF);
-            var backUrl = "clan.crest.back." + ShapeLetter(shapeType) + ShapeBack(shapeBack) + ".normal";
-            var iconUrl = "clan.crest.front.f" + Icon(shape) + ".normal";
-            var backImg = (XImg) X.Img(backUrl);
+            var backKey = "clan.crest.back." + ShapeLetter(shapeType) + ShapeBack(shapeBack) + ".normal";
+            var iconKey = "clan.crest.front.f" + Icon(icon) + ".normal";
+            var backImg = (XImg) X.Img(backKey);
             backImg.Color = ShapeColor(shapeColor);
-            var iconImg = (XImg) X.Img(iconUrl);
-            iconImg.Color = IconColor(icon);
+            var iconImg = (XImg) X.Img(iconKey);
+            iconImg.Color = IconColor(iconColor);
             backImg.Add(iconImg);
             return backImg;
         }
@@ -123,10 +123,10 @@ namespace ui.layout.windows.clans
         {
             // Sprite names follow the prop through Map. Colours are set on the image objects
             // instead, so they need the separate handler below.
-            var backUrl = config.Map((c) => "clan.crest.back." + ShapeLetter((int)(c >> 32) & 0xFF) + ShapeBack((int)(c >> 24) & 0xFF) + ".normal");
-            var iconUrl = config.Map((c) => "clan.crest.front.f" + Icon((int)(c >> 8) & 0xFF) + ".normal");
-            var backImg = (XImg) X.Img(backUrl);
-            var iconImg = (XImg) X.Img(iconUrl);
+            var backKey = config.Map((c) => "clan.crest.back." + ShapeLetter((int)(c >> 32) & 0xFF) + ShapeBack((int)(c >> 24) & 0xFF) + ".normal");
+            var iconKey = config.Map((c) => "clan.crest.front.f" + Icon((int)(c >> 8) & 0xFF) + ".normal");
+            var backImg = (XImg) X.Img(backKey);
+            var iconImg = (XImg) X.Img(iconKey);
             config.OnChange((_, cc) =>
             {
                 backImg.Color = ShapeColor((int)(cc >> 16) & 0xFF);

@@ -30,7 +30,7 @@ namespace ui.layout.windows.clans
         readonly Prop<bool> _inputValid;
 
         /// <summary>
-        /// The base constructor is given true.
+        /// The tabs' content gets scroll bars.
         /// </summary>
         public NewClanWindow() : base(true)
         {
@@ -57,8 +57,8 @@ namespace ui.layout.windows.clans
         {
             // The list starts as null and is then replaced with the result of Model.Make(), and
             // Repeat renders one row per entry.
-            var state = AVar<List<Model.SearchResult>>.Of(null);
-            state.Set(Model.Make());
+            var results = AVar<List<Model.SearchResult>>.Of(null);
+            results.Set(Model.Make());
 
             return X.VDiv(U.Parent, U.Parent, null, 12, 12, 12, 12, padY: 12, alignment: Anchor.Middle)
                 [
@@ -68,7 +68,7 @@ namespace ui.layout.windows.clans
                     ],
                     X.ScrollBox(U.Parent, U.Parent, alignment: Anchor.MiddleTop)[
                         X.VDiv(U.Parent, U.Content, padY: 12, alignment: Anchor.Middle)[
-                            state.Repeat(b => Area.Light(U.Parent, U.Content)[
+                            results.Repeat(b => Area.Light(U.Parent, U.Content)[
                                 X.HDiv(U.Parent, alignment: Anchor.Middle)[
                                     X.Div(28, U.Content, alignment: Anchor.Middle)[
                                         Crest.Tiny(b.Crest)
@@ -295,32 +295,32 @@ namespace ui.layout.windows.clans
             // choice.
             var val = _clanCrest.Get();
             // The crest packs five selectors into one long, one byte each, lowest byte first: byte
-            // 0 is bgClr, byte 1 bgPtn, byte 2 bgSha, byte 3 icnPa, byte 4 icnCl. The unpack order
-            // here must match the shifts in config below, or a stored crest reopens with its parts
-            // swapped.
-            var bgClr = AVar<int>.Of((int) (val & 0xFF));
+            // 0 is iconColor, byte 1 icon, byte 2 shapeColor, byte 3 shapeBack, byte 4 shapeType.
+            // The unpack order here must match the shifts in config below, or a stored crest
+            // reopens with its parts swapped.
+            var iconColor = AVar<int>.Of((int) (val & 0xFF));
             
             val >>= 8;
-            var bgPtn = AVar<int>.Of((int) (val & 0xFF));
+            var icon = AVar<int>.Of((int) (val & 0xFF));
 
             val >>= 8;
-            var bgSha = AVar<int>.Of((int) (val & 0xFF));
+            var shapeColor = AVar<int>.Of((int) (val & 0xFF));
 
             val >>= 8;
-            var icnPa = AVar<int>.Of((int) (val & 0xFF));
+            var shapeBack = AVar<int>.Of((int) (val & 0xFF));
             
             val >>= 8;
-            var icnCl = AVar<int>.Of((int) (val & 0xFF));
+            var shapeType = AVar<int>.Of((int) (val & 0xFF));
 
             var shapeLetters = new[] {"a", "b", "c", "d"};
 
-            // The lambda parameters bind positionally to the AVars passed, so bc is bgSha, bs is
-            // icnCl, bp is icnPa, ic is bgClr and ish is bgPtn. The result puts icnCl at bits
-            // 32-39, icnPa at 24-31, bgSha at 16-23, bgPtn at 8-15 and bgClr at 0-7, which is the
-            // layout unpacked above. For example, icnCl 2, icnPa 1, bgSha 3, bgPtn 5 and bgClr 0
-            // give 0x0201030500.
-            var config = AFunc<long>.Of(bgSha, icnCl, icnPa, bgClr, bgPtn,
-                (bc, bs, bp, ic, ish) => (((((long) bs << 8) | bp) << 8 | bc) << 8 | ish) << 8 | ic);
+            // The lambda parameters bind positionally to the AVars passed. The result puts shapeType
+            // at bits 32-39, shapeBack at 24-31, shapeColor at 16-23, icon at 8-15 and iconColor at
+            // 0-7, which is the layout unpacked above. For example, shapeType 2, shapeBack 1,
+            // shapeColor 3, icon 5 and iconColor 0 give 0x0201030500.
+            var config = AFunc<long>.Of(shapeColor, shapeType, shapeBack, iconColor, icon,
+                (shapeColor, shapeType, shapeBack, iconColor, icon) =>
+                    (((((long) shapeType << 8) | shapeBack) << 8 | shapeColor) << 8 | icon) << 8 | iconColor);
             
             return X.HDiv(U.Parent, U.Parent, null, 12, 12, 12, 12, padX: 12, alignment: Anchor.Middle)[
                 X.VDiv(null, U.Parent, padY: 12, alignment: Anchor.MiddleTop)[
@@ -338,30 +338,30 @@ namespace ui.layout.windows.clans
                     Txt.Accent(L.Wnd.Clan.Editor.Shape), WinBlock.Spacer(8),
                     Area.Light(U.Parent, U.Content)[
                         X.HDiv(U.Parent, U.Content, padX: 12, alignment: Anchor.LeftMiddle)[
-                            IconBtn("clan.crest.shape.a", 0, icnCl, false),
-                            IconBtn("clan.crest.shape.b", 1, icnCl, false),
-                            IconBtn("clan.crest.shape.c", 2, icnCl, false),
-                            IconBtn("clan.crest.shape.d", 3, icnCl, true)
+                            IconBtn("clan.crest.shape.a", 0, shapeType, false),
+                            IconBtn("clan.crest.shape.b", 1, shapeType, false),
+                            IconBtn("clan.crest.shape.c", 2, shapeType, false),
+                            IconBtn("clan.crest.shape.d", 3, shapeType, true)
                         ]
                     ], WinBlock.Spacer(8),
                     Txt.Accent(L.Wnd.Clan.Editor.Pattern), WinBlock.Spacer(8),
                     Area.Light(U.Parent, U.Content)[
                         X.HDiv(U.Parent, U.Content, padX: 12, alignment: Anchor.LeftMiddle)[
-                            IconBtn(icnCl.Map(s => $"clan.crest.back.{shapeLetters[s]}1.small"), 0, icnPa, false),
-                            IconBtn(icnCl.Map(s => $"clan.crest.back.{shapeLetters[s]}2.small"), 1, icnPa, false),
-                            IconBtn(icnCl.Map(s => $"clan.crest.back.{shapeLetters[s]}3.small"), 2, icnPa, false),
-                            IconBtn(icnCl.Map(s => $"clan.crest.back.{shapeLetters[s]}4.small"), 3, icnPa, true)
+                            IconBtn(shapeType.Map(s => $"clan.crest.back.{shapeLetters[s]}1.small"), 0, shapeBack, false),
+                            IconBtn(shapeType.Map(s => $"clan.crest.back.{shapeLetters[s]}2.small"), 1, shapeBack, false),
+                            IconBtn(shapeType.Map(s => $"clan.crest.back.{shapeLetters[s]}3.small"), 2, shapeBack, false),
+                            IconBtn(shapeType.Map(s => $"clan.crest.back.{shapeLetters[s]}4.small"), 3, shapeBack, true)
                         ]
                     ], WinBlock.Spacer(12),
                     Area.Light(U.Parent, U.Content)[
                         X.ScrollBox(U.Parent, U.Content, Anchor.LeftMiddle)[
                             X.HDiv(U.Content, U.Content, padX: 12, alignment: Anchor.Middle)[
-                                ColorBtn(Crest.ShapeColors[0], 0, bgSha, false),
-                                ColorBtn(Crest.ShapeColors[1], 1, bgSha, false),
-                                ColorBtn(Crest.ShapeColors[2], 2, bgSha, false),
-                                ColorBtn(Crest.ShapeColors[3], 3, bgSha, false),
-                                ColorBtn(Crest.ShapeColors[4], 4, bgSha, false),
-                                ColorBtn(Crest.ShapeColors[5], 5, bgSha, true)
+                                ColorBtn(Crest.ShapeColors[0], 0, shapeColor, false),
+                                ColorBtn(Crest.ShapeColors[1], 1, shapeColor, false),
+                                ColorBtn(Crest.ShapeColors[2], 2, shapeColor, false),
+                                ColorBtn(Crest.ShapeColors[3], 3, shapeColor, false),
+                                ColorBtn(Crest.ShapeColors[4], 4, shapeColor, false),
+                                ColorBtn(Crest.ShapeColors[5], 5, shapeColor, true)
                             ]
                         ]
                     ], WinBlock.Spacer(8),
@@ -369,26 +369,26 @@ namespace ui.layout.windows.clans
                     Area.Light(U.Parent, U.Content)[
                         X.ScrollBox(U.Parent, U.Content, Anchor.LeftMiddle)[
                             X.HDiv(U.Content, U.Content, padX: 12, alignment: Anchor.LeftMiddle)[
-                                IconBtn("clan.crest.front.f1.small", 0, bgPtn, false),
-                                IconBtn("clan.crest.front.f2.small", 1, bgPtn, false),
-                                IconBtn("clan.crest.front.f3.small", 2, bgPtn, false),
-                                IconBtn("clan.crest.front.f4.small", 3, bgPtn, false),
-                                IconBtn("clan.crest.front.f5.small", 4, bgPtn, false),
-                                IconBtn("clan.crest.front.f6.small", 5, bgPtn, false),
-                                IconBtn("clan.crest.front.f7.small", 6, bgPtn, true),
-                                IconBtn("clan.crest.front.f8.small", 7, bgPtn, true)
+                                IconBtn("clan.crest.front.f1.small", 0, icon, false),
+                                IconBtn("clan.crest.front.f2.small", 1, icon, false),
+                                IconBtn("clan.crest.front.f3.small", 2, icon, false),
+                                IconBtn("clan.crest.front.f4.small", 3, icon, false),
+                                IconBtn("clan.crest.front.f5.small", 4, icon, false),
+                                IconBtn("clan.crest.front.f6.small", 5, icon, false),
+                                IconBtn("clan.crest.front.f7.small", 6, icon, true),
+                                IconBtn("clan.crest.front.f8.small", 7, icon, true)
                             ]
                         ]
                     ], WinBlock.Spacer(12),
                     Area.Light(U.Parent, U.Content)[
                         X.ScrollBox(U.Parent, U.Content, Anchor.LeftMiddle)[
                             X.HDiv(U.Content, U.Content, padX: 12, alignment: Anchor.Middle)[
-                                ColorBtn(Crest.IconColors[0], 0, bgClr, false),
-                                ColorBtn(Crest.IconColors[1], 1, bgClr, false),
-                                ColorBtn(Crest.IconColors[2], 2, bgClr, false),
-                                ColorBtn(Crest.IconColors[3], 3, bgClr, false),
-                                ColorBtn(Crest.IconColors[4], 4, bgClr, false),
-                                ColorBtn(Crest.IconColors[5], 5, bgClr, true)
+                                ColorBtn(Crest.IconColors[0], 0, iconColor, false),
+                                ColorBtn(Crest.IconColors[1], 1, iconColor, false),
+                                ColorBtn(Crest.IconColors[2], 2, iconColor, false),
+                                ColorBtn(Crest.IconColors[3], 3, iconColor, false),
+                                ColorBtn(Crest.IconColors[4], 4, iconColor, false),
+                                ColorBtn(Crest.IconColors[5], 5, iconColor, true)
                             ]
                         ]
                     ]

@@ -47,7 +47,7 @@ namespace ui.layout.windows.overlay {
         // With no position set, the dialogue goes above a button in the upper half of the screen
         // (vY > 0) and below one in the lower half. The arrow sits 150 units toward it and the
         // text 300 units.
-        bool top = _action.TutorDialogueVPos == TutorDialogueVPos.Top || (_action.TutorDialogueVPos == 0 && vY > 0);
+        bool top = _action.TutorDialogueVPos == TutorDialogueVPos.Top || (_action.TutorDialogueVPos == TutorDialogueVPos.None && vY > 0);
         MakeArrow(vX, top ? vY - 150 : vY + 150, !top);
 
         if (textKey.Length > 0) {
