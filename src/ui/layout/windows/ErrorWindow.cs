@@ -18,12 +18,12 @@ namespace ui.layout.windows {
     protected override XObj ContentPane() {
       return X.VDiv(U.Parent, U.Content, null, 8, 16, 8, 8, 20, Anchor.MiddleTop)[
         Txt.NormalMultilineCenter(L.Error.Msg.Something_went_wrong, U.Parent, U.Default),
-        Btn.AlwaysGreen(L.Btn.Ok, MWindow.Pop, (U)200)
+        Btn.AlwaysGreen(L.Btn.Ok, MWindow.Pop, 200)
       ];
     }
 
     protected override L Title() => L.Wnd.Title.Error;
-    protected override U Width() => (U)500;
+    protected override U Width() => 500;
     protected override U Height() => U.Content;
   }
 }

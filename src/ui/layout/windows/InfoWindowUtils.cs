@@ -19,7 +19,7 @@ namespace ui.layout.windows {
       /// obtain the resource.
       /// </summary>
       public static Popup MasteryOrLevelMissingResource(state.items.Item masteryOrLevel, state.reject.RejectEntry missingResource) {
-         return new basic.SimplePopup((U)520, U.Content, masteryOrLevel.Name(),
+         return new basic.SimplePopup(520, U.Content, masteryOrLevel.Name(),
             X.VDiv(U.Parent, padT: 12, padB: 12, padL: 12, padR: 12, padY: 12)[
                MasteryOrLevelShortInfo(masteryOrLevel),
                Txt.NormalMultiline(masteryOrLevel.Description(), U.Parent, U.Default),
@@ -29,7 +29,7 @@ namespace ui.layout.windows {
          );
       }
       public static Popup SkillInfo(state.items.SSkill skill) {
-         return new basic.SimplePopup((U)520, U.Content, skill.Name(),
+         return new basic.SimplePopup(520, U.Content, skill.Name(),
             X.VDiv(U.Parent, padT: 12, padB: 12, padL: 12, padR: 12, padY: 12)[
                SkillGeneralInfo(skill),
                SkillStats(skill)
@@ -41,7 +41,7 @@ namespace ui.layout.windows {
       /// tiny icon row rather than the framed one.
       /// </summary>
       public static Popup SkillRequiredResource(state.items.SSkill skill, state.reject.RejectEntry missingResource) {
-         return new basic.SimplePopup((U)520, U.Content, skill.Name(),
+         return new basic.SimplePopup(520, U.Content, skill.Name(),
             X.VDiv(U.Parent, padT: 12, padB: 12, padL: 12, padR: 12, padY: 12)[
                SkillGeneralInfo(skill),
                SkillStats(skill),
@@ -55,7 +55,7 @@ namespace ui.layout.windows {
       /// the title is the generic required label and the frame is centred.
       /// </summary>
       public static Popup ShowCollectionMissingResource(state.reject.RejectEntry missingResource, bool left) {
-         return new basic.SimplePopup((U)520, U.Content, left ? missingResource.Item.Name() : L.Wnd.Required,
+         return new basic.SimplePopup(520, U.Content, left ? missingResource.Item.Name() : L.Wnd.Required,
             X.VDiv(U.Parent, padT: 12, padB: 12, padL: 12, padR: 12, padY: 12)[
                left ? ResRequiredLeft(missingResource) : ResRequiredMiddle(missingResource),
                WhereToGet(missingResource)
@@ -113,7 +113,7 @@ namespace ui.layout.windows {
                props.Select(p => X.HDiv(
                   U.Parent
                )[
-                  Txt.AccentLeft(p.First, (U)150), 
+                  Txt.AccentLeft(p.First, 150), 
                   Txt.AccentCenter(p.Second), 
                   X.Img("ui.marker.next"),
                   Txt.AccentCenter(p.Third)
@@ -184,7 +184,7 @@ namespace ui.layout.windows {
                               L.Btn.Getres.Mission,
                               isSlot ? ((state.items.SStageSlot)item).IsStageAvailable() : ((state.items.SMission)item).IsAvailable() && ((state.items.SMission)item).IsStageAvailable(),
                               () => ui.managers.MWindow.SlotOrMissionPreview(item),
-                              (U)140
+                              140
                            )
                         ]
                      ]
@@ -212,7 +212,7 @@ namespace ui.layout.windows {
                         ]
                      ],
                      X.Div()[
-                        ui.q.lego.alias.Btn.AlwaysGreen(L.Btn.Getres.Collection, () => ui.managers.MWindow.Collection(locations.Collection), (U)140)
+                        ui.q.lego.alias.Btn.AlwaysGreen(L.Btn.Getres.Collection, () => ui.managers.MWindow.Collection(locations.Collection), 140)
                      ]
                   ]
                ] 
@@ -223,7 +223,7 @@ namespace ui.layout.windows {
       /// Fixed 84 high panel with a placeholder message when no source is known.
       /// </summary>
       static XObj GetNowhere() {
-         return X.ImgSliced("ui.area.light", null, U.Parent, (U)84, 12, 0, 0, 0, Anchor.Middle)[
+         return X.ImgSliced("ui.area.light", null, U.Parent, 84, 12, 0, 0, 0, Anchor.Middle)[
             Txt.AccentLeft(L.Wnd.Soon0)
          ];
       }

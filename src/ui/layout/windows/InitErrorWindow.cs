@@ -33,12 +33,12 @@ namespace ui.layout.windows {
                // not removed straight after.
                ui.managers.MWindow.PopAll();
                _action();
-            }, (U)200)
+            }, 200)
          ];
       }
       
       protected override L Title() => _title;
-      protected override U Width() => (U)500;
+      protected override U Width() => 500;
       protected override U Height() => U.Content;
    }
 }

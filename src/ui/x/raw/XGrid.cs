@@ -64,7 +64,7 @@ namespace ui.x.raw
             }
             else if (Width.IsNumeric())
             {
-                _realW = (double) Width;
+                _realW = Width;
             }
             else if (Width.IsDefault())
             {
@@ -120,7 +120,7 @@ namespace ui.x.raw
             }
             else if (Height.IsNumeric())
             {
-                _realH = (double) Height;
+                _realH = Height;
             }
             else if (Height.IsDefault())
             {

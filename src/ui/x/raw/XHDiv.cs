@@ -63,7 +63,7 @@ namespace ui.x.raw
             }
             else if (Width.IsNumeric())
             {
-                _realW = (double) Width;
+                _realW = Width;
             }
             else if (Width.IsDefault())
             {

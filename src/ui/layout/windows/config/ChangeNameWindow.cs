@@ -38,7 +38,7 @@ namespace ui.layout.windows.config {
         Btn.AlwaysGreen(L.Btn.Save, () => {
           RpcLock.ChangeName(_name.Get());
           MWindow.Pop();
-        }, (U)200)
+        }, 200)
       ];
     }
 

@@ -34,20 +34,20 @@ namespace ui.layout.windows.config {
           X.HDiv(U.Parent, null, null, 12, 12, 12, 12, 12)[
             X.Img(LocalStorage.Language.Map(code => "ui.settings.lang." + code)),
             X.Div(U.Parent),
-            Btn.AlwaysGreen(L.Btn.Language, MWindow.Language, (U)200)
+            Btn.AlwaysGreen(L.Btn.Language, MWindow.Language, 200)
           ]
         ],
         Area.Light()[
           X.HDiv(U.Parent, null, null, 12, 12, 12, 12, 12)[
             X.Img("ui.settings.facebook"),
             X.Div(U.Parent),
-            Btn.AlwaysBlue(L.Btn.Facebook, FacebookInternal.Login, (U)200)
+            Btn.AlwaysBlue(L.Btn.Facebook, FacebookInternal.Login, 200)
           ]
         ],
         Area.Light()[
           X.HDiv(U.Parent, null, null, 12, 12, 12, 12, 12)[
             Txt.AccentLeftEllipsis(GameState.Name.Map(L.Fixed)),
-            Btn.AlwaysGreen(L.Btn.Change, MWindow.ChangeName, (U)200)
+            Btn.AlwaysGreen(L.Btn.Change, MWindow.ChangeName, 200)
           ]
         ],
         Txt.Version(L.Fixed(Application.version))

@@ -44,11 +44,11 @@ namespace ui.layout.windows.lawka {
         Txt.NormalMultilineCenter(L.Wnd.Food.Amount, U.Parent, U.Default),
         X.HDiv(null, null, null, 0, 0, 0, 0, 24)[
           X.Btn("ui.btn.minus", () => _amount.Set(Math.Max(1, _amount.Get() - 1))),
-          ResInfo.Of((Prop<string>)food.AssetKey(AssetSize.Small), _amount),
+          ResInfo.Of(food.AssetKey(AssetSize.Small), _amount),
           X.Btn("ui.btn.plus", () => _amount.Set(_amount.Get() + 1))
         ],
         ResInfo.Of(priceItem, _amount.Map(a => a * settings.FoodPrice.Amount)),
-        Btn.AlwaysGreen(L.Btn.Buy, Buy, (U)200)
+        Btn.AlwaysGreen(L.Btn.Buy, Buy, 200)
       ];
     }
 

@@ -58,8 +58,8 @@ namespace ui.layout.windows.lawka {
           Txt.AccentLeft(_skill.Name())
         ],
         Txt.NormalMultiline(_consumable.Description(), U.Parent, U.Default),
-        ResInfo.Of((Prop<string>)_consumable.AssetKey(AssetSize.Small), (L)_shopItem.ResultReward.Amount),
-        Btn.LawkaBtn(price.Amount, GameState.OfTypeId(price.TypeId).AssetKey(AssetSize.Tiny), Buy, (U)200)
+        ResInfo.Of(_consumable.AssetKey(AssetSize.Small), (L)_shopItem.ResultReward.Amount),
+        Btn.LawkaBtn(price.Amount, GameState.OfTypeId(price.TypeId).AssetKey(AssetSize.Tiny), Buy, 200)
       ];
     }
 

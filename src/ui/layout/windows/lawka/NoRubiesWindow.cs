@@ -18,8 +18,8 @@ namespace ui.layout.windows.lawka {
       return X.VDiv(U.Parent, U.Content, null, 8, 16, 8, 8, 20, Anchor.MiddleTop)[
         Txt.NormalMultilineCenter(L.Wnd.No.Rubies, U.Parent, U.Default),
         X.HDiv(null, null, null, 0, 0, 0, 0, 20)[
-          Btn.AlwaysBlue(L.Btn.Ok, MWindow.Pop, (U)160),
-          Btn.GetGems((U)240, () => {
+          Btn.AlwaysBlue(L.Btn.Ok, MWindow.Pop, 160),
+          Btn.GetGems(240, () => {
             MWindow.Pop();
             MWindow.RubyLawka();
           })
@@ -28,7 +28,7 @@ namespace ui.layout.windows.lawka {
     }
 
     protected override L Title() => L.Wnd.Title.No.Rubies;
-    protected override U Width() => (U)500;
+    protected override U Width() => 500;
     protected override U Height() => U.Content;
   }
 }

@@ -38,10 +38,10 @@ namespace ui.layout.windows.lawka {
         Billing.Instance.GetAvailableBillings().Select(item =>
           Area.Light()[
             X.HDiv(U.Parent, null, null, 12, 12, 12, 12, 12)[
-              ResInfo.Of((Prop<string>)ruby.AssetKey(AssetSize.Small), (L)item.ServerBilling.MultipliedAmount),
+              ResInfo.Of(ruby.AssetKey(AssetSize.Small), (L)item.ServerBilling.MultipliedAmount),
               X.Div(U.Parent),
               Btn.BillingBtn(item.ServerBilling.Price.ToString(CultureInfo.InvariantCulture),
-                () => Billing.Instance.Purchase(item.StoreId), (U)160)
+                () => Billing.Instance.Purchase(item.StoreId), 160)
             ]
           ]
         ).ToArray()

@@ -26,13 +26,13 @@ namespace ui.layout.windows.lawka {
     protected override XObj ContentPane() {
       return X.VDiv(U.Parent, U.Content, null, 8, 16, 8, 8, 20, Anchor.MiddleTop)[
         Txt.NormalMultilineCenter(L.Wnd.Purchased, U.Parent, U.Default),
-        ResInfo.Of((Prop<string>)GameState.OfTypeId(_typeId).AssetKey(AssetSize.Small), (L)_amount),
-        Btn.AlwaysGreen(L.Btn.Ok, MWindow.Pop, (U)200)
+        ResInfo.Of(GameState.OfTypeId(_typeId).AssetKey(AssetSize.Small), (L)_amount),
+        Btn.AlwaysGreen(L.Btn.Ok, MWindow.Pop, 200)
       ];
     }
 
     protected override L Title() => L.Wnd.Title.Purchased;
-    protected override U Width() => (U)500;
+    protected override U Width() => 500;
     protected override U Height() => U.Content;
   }
 }

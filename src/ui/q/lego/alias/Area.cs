@@ -18,7 +18,7 @@ namespace ui.q.lego.alias {
         
         public static XObj Light(U width = null, U height = null, Prop<bool> show = null) {
             // Visible by default; a supplied Prop lets the area be toggled.
-            return X.ImgSliced("ui.area.light", show ?? (Prop<bool>) true, width: width ?? U.Parent, height: height ?? U.Content);
+            return X.ImgSliced("ui.area.light", show ?? true, width: width ?? U.Parent, height: height ?? U.Content);
         }
     }
 }

@@ -33,7 +33,7 @@ namespace ui.q.lego.alias {
       /// </summary>
       public static XBtn AlwaysGreen (Prop<L> title, UnityAction handler, U width) {
         return (XBtn) X.BtnSliced(
-          (Prop<string>)"splash.btn.green",
+          "splash.btn.green",
           handler,
           width: width,
           alignment:
@@ -43,7 +43,7 @@ namespace ui.q.lego.alias {
 
       public static XBtn AlwaysBlue (Prop<L> title, UnityAction handler, U width) {
         return (XBtn) X.BtnSliced(
-          (Prop<string>)"ui.btn.blue",
+          "ui.btn.blue",
           handler,
           width: width,
           alignment:
@@ -62,7 +62,7 @@ namespace ui.q.lego.alias {
 
             TagStorage.Tag(
               X.BtnSliced(
-                (Prop<string>)"splash.btn.green",
+                "splash.btn.green",
                 handler,
                 enabled,
                 width: width,
@@ -73,7 +73,7 @@ namespace ui.q.lego.alias {
             )[Txt.BtnGreen(title)],
 
             X.ImgSliced(
-              (Prop<string>)"ui.btn.dark",
+              "ui.btn.dark",
               enabled.Not(),
               width: width
               ,
@@ -92,7 +92,7 @@ namespace ui.q.lego.alias {
 
             TagStorage.Tag(
               X.BtnSliced(
-                (Prop<string>) "splash.btn.green",
+                "splash.btn.green",
                 handler,
                 enabled,
                 width: width,
@@ -104,7 +104,7 @@ namespace ui.q.lego.alias {
 
             TooltipUtils.WithTooltip(
               X.ImgSliced(
-                (Prop<string>)"ui.btn.dark",
+                "ui.btn.dark",
                 enabled.Not(),
                 width: width
                 ,
@@ -139,7 +139,7 @@ namespace ui.q.lego.alias {
               tag
             )[
               X.HDiv(U.Parent, padX: 8)[
-                Txt.BtnGreen(title), X.Img((Prop<string>)cost.AssetKey(AssetSize.Tiny)), Txt.BtnGreen(required.CastToT())
+                Txt.BtnGreen(title), X.Img(cost.AssetKey(AssetSize.Tiny)), Txt.BtnGreen(required.CastToT())
               ]
             ],
 
@@ -152,7 +152,7 @@ namespace ui.q.lego.alias {
                 Anchor.Middle
             )[
               X.HDiv(U.Parent, padX: 8)[
-                Txt.BtnDisabled(title), X.Img((Prop<string>)cost.AssetKey(AssetSize.Tiny)), Txt.BtnDisabled(required.CastToT())
+                Txt.BtnDisabled(title), X.Img(cost.AssetKey(AssetSize.Tiny)), Txt.BtnDisabled(required.CastToT())
               ]
             ]
 
@@ -166,7 +166,7 @@ namespace ui.q.lego.alias {
       public static XObj TextInput(U width, U height, AVar<string> value, System.Func<string, bool> validator, L placeholder) {
         return
           X.BtnSliced(
-            (Prop<string>)"ui.area.light",
+            "ui.area.light",
             () => Keyboard.GetUserInput(value.Get(), s => {
               // A null validator accepts any input, including an empty string.
               if (validator == null || validator(s)) {
@@ -183,7 +183,7 @@ namespace ui.q.lego.alias {
             null,
             false
           )[
-            value.MapNode(v => string.IsNullOrEmpty(v) ? (XObj)Txt.Normal(placeholder) : Txt.Accent(L.Fixed(v)))
+            value.MapNode(v => string.IsNullOrEmpty(v) ? Txt.Normal(placeholder) : Txt.Accent(L.Fixed(v)))
           ];
       }
 
@@ -194,7 +194,7 @@ namespace ui.q.lego.alias {
       public static XObj WatchVideo(U width, UnityAction handler) {
         return
           X.BtnSliced(
-            (Prop<string>)"splash.btn.green",
+            "splash.btn.green",
             handler,
             width: width,
             alignment:
@@ -205,7 +205,7 @@ namespace ui.q.lego.alias {
               padX: 4
             )[
               Txt.BtnGreen(L.Btn.Free),
-              X.Img((Prop<string>)"ui.video")
+              X.Img("ui.video")
             ]
           ];
       }
@@ -216,7 +216,7 @@ namespace ui.q.lego.alias {
       public static XObj GetGems(U width, UnityAction handler) {
         return
           X.BtnSliced(
-            (Prop<string>)"splash.btn.green",
+            "splash.btn.green",
             handler,
             width: width,
             alignment:
@@ -227,7 +227,7 @@ namespace ui.q.lego.alias {
               padX: 4
             )[
               Txt.BtnGreen(L.Btn.Getrubies),
-              X.Img((Prop<string>)GameState.OfTypeId(2).AssetKey(AssetSize.Tiny))
+              X.Img(GameState.OfTypeId(2).AssetKey(AssetSize.Tiny))
             ]
           ];
       }
@@ -249,7 +249,7 @@ namespace ui.q.lego.alias {
               U.Parent,
               padX: 4
             )[
-              X.Img((Prop<string>)assetKey),
+              X.Img(assetKey),
               Txt.BtnGreen((L)cost)
             ]
           ];
@@ -282,7 +282,7 @@ namespace ui.q.lego.alias {
       public static XObj Disabled(Prop<L> title, U width) {
         return
           X.ImgSliced(
-            (Prop<string>)"ui.btn.dark",
+            "ui.btn.dark",
             width: width
             ,
             alignment:
@@ -320,7 +320,7 @@ namespace ui.q.lego.alias {
               X.BtnSliced(
                 "splash.btn.green",
                 handler,
-                (Prop<bool>)state.Map(v => v == ButtonState.Active),
+                state.Map(v => v == ButtonState.Active),
                 width: width,
                 alignment:
                   Anchor.Middle
@@ -331,25 +331,25 @@ namespace ui.q.lego.alias {
             X.BtnSliced(
               "ui.btn.dark",
               infoHandler,
-              (Prop<bool>)state.Map(v => v == ButtonState.Info),
+              state.Map(v => v == ButtonState.Info),
               width: width
               ,
               alignment:
                 Anchor.Middle
             )[
-              X.ImgFixed((Prop<string>)"ui.marker.info", x: -10, y: -10, anchor: Anchor.RightTop, alignment: Anchor.Middle, scaleX: 1, scaleY: 1),
+              X.ImgFixed("ui.marker.info", x: -10, y: -10, anchor: Anchor.RightTop, alignment: Anchor.Middle, scaleX: 1, scaleY: 1),
               Txt.BtnDisabled(title)
             ],
 
             X.ImgSliced(
               "ui.btn.dark",
-              ((Prop<bool>)state.Map(v => v == ButtonState.Disabled || v == ButtonState.Max)),
+              state.Map(v => v == ButtonState.Disabled || v == ButtonState.Max),
               width: width
               ,
               alignment:
                 Anchor.Middle
             )[
-              X.ImgFixed((Prop<string>)"ui.marker.max", state.Map(s => s == ButtonState.Max), x: 20, anchor: Anchor.RightTop, alignment: Anchor.Middle, scaleX: 2, scaleY: 2),
+              X.ImgFixed("ui.marker.max", state.Map(s => s == ButtonState.Max), x: 20, anchor: Anchor.RightTop, alignment: Anchor.Middle, scaleX: 2, scaleY: 2),
               Txt.BtnDisabled(title)
             ]
 

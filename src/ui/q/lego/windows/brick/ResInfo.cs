@@ -14,14 +14,14 @@ namespace ui.q.lego.windows.brick {
   /// </summary>
   public static class ResInfo {
     public static XObj Of(Item resource) {
-      return Of((Prop<string>)resource.AssetKey(AssetSize.Tiny), resource.ValueFormatted);
+      return Of(resource.AssetKey(AssetSize.Tiny), resource.ValueFormatted);
     }
     
 		/// <summary>
 		/// A null resource or a null amount is passed on as null rather than causing an error here.
 		/// </summary>
 		public static XObj Of(Item resource, Prop<int> amount) {
-      return Of((Prop<string>)resource?.AssetKey(AssetSize.Tiny), amount == null ? null : (Prop<L>)amount.CastToT());
+      return Of(resource?.AssetKey(AssetSize.Tiny), amount == null ? null : amount.CastToT());
 		}
 
     /// <summary>
@@ -30,8 +30,8 @@ namespace ui.q.lego.windows.brick {
     /// </summary>
     public static XObj Of(Prop<state.reject.RejectEntry> rejectEntry) {
       return Of(
-        (Prop<string>)rejectEntry.Map(r => r.Item.AssetKey(AssetSize.Small)),
-        (Prop<L>)rejectEntry.Map(r => r.Needed.GetSingleValue()).CastToT()
+        rejectEntry.Map(r => r.Item.AssetKey(AssetSize.Small)),
+        rejectEntry.Map(r => r.Needed.GetSingleValue()).CastToT()
       );
 		}
 
