@@ -1,4 +1,4 @@
-// The first commit imports these namespaces without using a member of them; each holds one
+// The game imports these namespaces without using a member of them; each holds one
 // empty marker type so that the imports compile.
 namespace ui.x.table { internal static class TableNamespace { } }
 namespace ui.x.act { internal static class ActNamespace { } }

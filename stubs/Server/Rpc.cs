@@ -25,7 +25,7 @@ namespace GameServer
         }
 
         private static readonly string Data = Path.Combine(AppContext.BaseDirectory, "data");
-        private static readonly JsonSerializerOptions Fields = new JsonSerializerOptions
+        private static readonly JsonSerializerOptions RecordOptions = new JsonSerializerOptions
             {IncludeFields = true, PreferredObjectCreationHandling = JsonObjectCreationHandling.Populate};
 
         private readonly Version _minVersion;
@@ -44,8 +44,8 @@ namespace GameServer
             if (record != null && File.Exists(record))
             {
                 var saved = JsonNode.Parse(File.ReadAllText(record));
-                _players = saved["players"].Deserialize<Dictionary<string, Player>>(Fields);
-                _clans = saved["clans"].Deserialize<Dictionary<string, int>>(Fields);
+                _players = saved["players"].Deserialize<Dictionary<string, Player>>(RecordOptions);
+                _clans = saved["clans"].Deserialize<Dictionary<string, int>>(RecordOptions);
                 _nextId = (int) saved["nextId"];
             }
             _minVersion = Version.Parse(minVersion.Contains('.') ? minVersion : minVersion + ".0");
@@ -188,7 +188,7 @@ namespace GameServer
         private JsonObject Saved(JsonObject answer)
         {
             if (_record != null)
-                File.WriteAllText(_record, JsonSerializer.Serialize(new {players = _players, clans = _clans, nextId = _nextId}, Fields));
+                File.WriteAllText(_record, JsonSerializer.Serialize(new {players = _players, clans = _clans, nextId = _nextId}, RecordOptions));
             return answer;
         }
 
@@ -231,9 +231,9 @@ namespace GameServer
         /// </summary>
         private JsonObject End(Player player, int attemptId, List<string> moves)
         {
-            var of = _attempts[attemptId];
+            var attemptOf = _attempts[attemptId];
             _attempts.Remove(attemptId);
-            var missionId = (string) _lib[of]["kind"] == "stageSlot" ? player[of] : of;
+            var missionId = (string) _lib[attemptOf]["kind"] == "stageSlot" ? player[attemptOf] : attemptOf;
             var mission = _lib[missionId];
             var victory = moves.Count > 0 && moves[moves.Count - 1] == "complete";
             var rewards = new JsonArray();
@@ -250,9 +250,9 @@ namespace GameServer
                 foreach (var quest in Quests(player, "complete", "mission").Where(q => (int) q["conditions"][0]["typeId"] is var id && (id == -1 || id == missionId)))
                     AddProgress(player, quest, 1);
             }
-            if (of != missionId)
-                player.SlotRefill[of] = DateTime.UtcNow.AddSeconds((int) _lib[of]["refillSeconds"]);
-            var objectives = new JsonArray(mission["goals"].AsArray().Select(g => (JsonNode) new JsonObject
+            if (attemptOf != missionId)
+                player.SlotRefill[attemptOf] = DateTime.UtcNow.AddSeconds((int) _lib[attemptOf]["refillSeconds"]);
+            var objectives = new JsonArray(mission["goals"].AsArray().Select(g => new JsonObject
             {
                 ["assetKey"] = "mission.goal." + ((string) g["kind"]).ToLowerInvariant(),
                 ["progress"] = victory ? (int) g["count"] : 0,

@@ -37,9 +37,9 @@ namespace Game.Tests
             }
         }
 
-        private static UnityEngine.Rect RectOfText(string text)
+        private static UnityEngine.Rect RectOfSprite(string key)
         {
-            return Host.Elements().Single(e => e.Text == text).Rect;
+            return Host.Elements().Single(e => e.Text == key).Rect;
         }
 
         [Fact]
@@ -54,14 +54,14 @@ namespace Game.Tests
             Assert.Contains("splash.screen", dump);
             Assert.Contains("\"25%\"", dump);
             Assert.Contains("\"Connecting to the server...\"", dump);
-            var quarter = RectOfText("splash.progressbar.full.center").width;
+            var quarter = RectOfSprite("splash.progressbar.full.center").width;
 
             progress.Set(0.5);
             message.Set(L.Loader.InitLib);
             UiRoot.Update();
             Assert.Contains("\"50%\"", Host.Dump());
             Assert.Contains("\"Loading game data...\"", Host.Dump());
-            Assert.True(RectOfText("splash.progressbar.full.center").width > quarter);
+            Assert.True(RectOfSprite("splash.progressbar.full.center").width > quarter);
 
             LocalStorage.Language.Set("ru");
             L.InitLocal();
@@ -87,7 +87,7 @@ namespace Game.Tests
             UiRoot.Add(X.ImgFixed("splash.btn.green", anchor: Anchor.LeftTop));
             UiRoot.Update();
 
-            var rect = RectOfText("splash.btn.green");
+            var rect = RectOfSprite("splash.btn.green");
             Assert.Equal(new[] {0f, 0f, 300f, 110f}, new[] {rect.x, rect.y, rect.width, rect.height});
         }
 
